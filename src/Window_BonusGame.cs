@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Closing this window loads the match3 screen, so back and start both go through hide.
+/// </summary>
+public class Window_BonusGame : WindowBase
+{
+    public override EGameWindow GetWindowType()
+    {
+        return EGameWindow.wnd_bonus_game;
+    }
+
+    internal override bool CanShowBanner()
+    {
+        return true;
+    }
+
+    private void on_button_start()
+    {
+        hide();
+    }
+
+    public override void OnWindowClose()
+    {
+		ScreenManager.load_screen(EScreen.match3);
+    }
+
+    public override void OnBack()
+    {
+        on_button_start();
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Window_RateUs : WindowBase
+{
+    public override EGameWindow GetWindowType()
+    {
+        return EGameWindow.wnd_rate_us;
+    }
+
+    internal override bool CanShowBanner()
+    {
+        return true;
+    }
+
+    /// <summary>
+    /// Opens this app's own store page, then closes.
+    /// </summary>
+    public void on_rate()
+    {
+        NotificationUtils.OpenInMarket(NotificationUtils.getPackageName());
+        hide();
+    }
+}
