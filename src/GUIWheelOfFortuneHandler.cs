@@ -77,7 +77,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
         win_dic.Add(WheelWin.magic_box, boxVal);
 
         
-        float rand = World.player.bonus_coins;
+        float rand = World.player.get_bonus_coins();
         // The coin prize is bonus_coins times 0.5, 1 or 2, each with equal chance. With 300 bonus
         // coins that gives 150, 300 or 600.
         int val = UnityEngine.Random.Range(0, 3);
@@ -264,7 +264,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
 
         if (!isReplay)
         {
-            World.player.wheel_purchase_bonus = 0;
+            World.player.set_wheel_purchase_bonus(0);
         }
 
         switch (rez)
@@ -288,7 +288,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
                     // win window closes with true.
                     case WheelWinExt.discount:
                         wheel_purchase_bonus = num;
-                        World.player.wheel_purchase_bonus = num;
+                        World.player.set_wheel_purchase_bonus(num);
                         break;
 
                     case WheelWinExt.extra_pack:
@@ -326,7 +326,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
         // The return value is cast straight to bool, so the win window must always return one.
         if ((bool)sender.returnParametrs)
         {
-            World.player.wheel_purchase_bonus = wheel_purchase_bonus;
+            World.player.set_wheel_purchase_bonus(wheel_purchase_bonus);
             window.hide();
         }
     }

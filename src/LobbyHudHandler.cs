@@ -26,11 +26,11 @@ public class LobbyHudHandler : MonoBehaviour
     private void InitValues ()
     {
         if(labelLevel != null)
-            labelLevel.text = World.player.level.ToString();
+            labelLevel.text = World.player.get_level().ToString();
         if(expProgress != null)
-            expProgress.value = World.player.experience/GameData.experience_for_levelup(World.player.level);
+            expProgress.value = World.player.get_experience()/GameData.experience_for_levelup(World.player.get_level());
         if(labelMoneyCount != null)
-            labelMoneyCount.text = string.Format("{0:0.##}",World.player.monets);
+            labelMoneyCount.text = string.Format("{0:0.##}",World.player.get_monets());
     }
 
     /// <summary>
@@ -41,7 +41,7 @@ public class LobbyHudHandler : MonoBehaviour
     {
         if(expProgress != null)
         {
-            float divider = GameData.experience_for_levelup(World.player.level);
+            float divider = GameData.experience_for_levelup(World.player.get_level());
             float from = oldValue/divider;
             float to = newValue/divider;
            TweenValue tw = TweenValue.BeginUISlider(expProgress.gameObject, expProgress.transform, 0.8f, from, to);
@@ -81,7 +81,7 @@ public class LobbyHudHandler : MonoBehaviour
     private void OnEndTweenMoney()
     { 
         if(labelMoneyCount != null)
-            labelMoneyCount.text = string.Format("{0:0.##}",World.player.monets);
+            labelMoneyCount.text = string.Format("{0:0.##}",World.player.get_monets());
     }
     
      /// <summary>
@@ -91,7 +91,7 @@ public class LobbyHudHandler : MonoBehaviour
      private void OnLevelChanged(int level)
     {
         if(labelLevel != null)
-            labelLevel.text = World.player.level.ToString();
+            labelLevel.text = World.player.get_level().ToString();
     }
     
     public void on_button_buy()

@@ -39,10 +39,10 @@ public class NotificationUtils : MonoBehaviour
         // A bonus counter of 3 means the next bonus is the wheel, so the wheel text is used
         // instead of the coin amount.
         string nt_text              = (PlayerPrefs.GetInt("BONUS COUNTER", 0) == 3) ? Localization.Get("text_notification_wheel") : // if the next  bonus is wheel of fortune
-                                       Localization.Get("text_notification_bonus").Replace("&value", string.Format("{0:0}", player.bonus_coins));
+                                       Localization.Get("text_notification_bonus").Replace("&value", string.Format("{0:0}", player.get_bonus_coins()));
 
         // A next_bonus_time already in the past gives a negative delay.
-        AddNotification((long)((player.next_bonus_time - DateTime.Now).TotalSeconds),
+        AddNotification((long)((player.get_next_bonus_time() - DateTime.Now).TotalSeconds),
                                     GameConfData.Instance.m_AppName, nt_text, new Color32(13, 71, 161, 255), true, true,
                                     true, "app_icon");
 

@@ -376,7 +376,8 @@ public class UISlotController : MonoBehaviour
 			string fb_name = feedbackName.Replace('_',' ').ToUpper();
 			feedbackLabel.text = fb_name;
 
-			feedbackLabel.GetComponentInChildren<UILabel>().text = fb_name;
+			// The caption is still inactive here, so its label is looked up among inactive children.
+			feedbackLabel.GetComponentInChildren<UILabel>(true).text = fb_name;
 
 			feedbackLabel.transform.localScale = new Vector3(0.01f, 0.01f, 1);
 

@@ -26,8 +26,8 @@ public class Window_LevelUp : WindowBase {
 
         int level = World.player.get_level();
         string tekstbonus = "&max_lines\n&max_bet\n&spetial_bonus";
-        tekstbonus = tekstbonus.Replace("&max_lines", Game.GameData.max_lines(level).ToString());
-        tekstbonus = tekstbonus.Replace("&max_bet",  Game.GameData.max_bet(level).ToString());
+        tekstbonus = tekstbonus.Replace("&max_lines", GameData.max_lines(level).ToString());
+        tekstbonus = tekstbonus.Replace("&max_bet",  GameData.max_bet(level).ToString());
         tekstbonus = tekstbonus.Replace("&spetial_bonus", World.player.get_bonus_coins().ToString());
 
         if (labelsLevel != null)
@@ -49,7 +49,7 @@ public class Window_LevelUp : WindowBase {
             {
                 // The bonus is tripled while the triple-level bonus is still active, that is,
                 // while the expire check returns false.
-                label.text = "+" + (World.player.get_if_triple_level_bonus_expire() ? Game.GameData.levelup_bonus(level).ToString() : (Game.GameData.levelup_bonus(level) * 3).ToString()) + " " + Localization.Get("lbl_coins");
+                label.text = "+" + (World.player.get_if_triple_level_bonus_expire() ? GameData.levelup_bonus(level).ToString() : (GameData.levelup_bonus(level) * 3).ToString()) + " " + Localization.Get("lbl_coins");
             }
         }
 
@@ -61,7 +61,7 @@ public class Window_LevelUp : WindowBase {
         int level = World.player.get_level();
         // Same rule as the labels: for example, a levelup bonus of 100 pays 300 while the triple
         // is active.
-        float bonus = World.player.get_if_triple_level_bonus_expire() ? Game.GameData.levelup_bonus(level) : Game.GameData.levelup_bonus(level) * 3;
+        float bonus = World.player.get_if_triple_level_bonus_expire() ? GameData.levelup_bonus(level) : GameData.levelup_bonus(level) * 3;
         World.player.update_monets(bonus);
         // Closes itself after 10 s.
         StartCoroutine(hiheWithDelay(10));

@@ -1,4 +1,3 @@
-using Game;
 
 using System;
 using UnityEngine;
@@ -62,7 +61,7 @@ public class Window_Wheel : WindowBase
 
     public override EGameWindow GetWindowType()
     {
-        return EGameWindow.wnd_wheel_fortune;
+        return EGameWindow.wnd_wheel;
     }
 
     public override void Init(System.Object init_params)

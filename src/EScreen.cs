@@ -1,0 +1,5 @@
+public enum EScreen
+{
+    lobby,
+    match3
+}

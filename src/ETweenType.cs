@@ -1,0 +1,5 @@
+public enum ETweenType
+{
+    window_show,
+    window_hide
+}

@@ -1,0 +1,5 @@
+public enum WheelWinExt
+{
+    discount,
+    extra_pack
+}

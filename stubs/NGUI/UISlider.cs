@@ -1,0 +1,13 @@
+// Stand-in for NGUI's UISlider: a progress bar holding a value from 0 to 1.
+using UnityEngine;
+
+public class UISlider : MonoBehaviour
+{
+    [SerializeField] float mValue = 1f;
+
+    public float value
+    {
+        get { return mValue; }
+        set { mValue = float.IsNaN(value) ? 0f : Mathf.Clamp01(value); }
+    }
+}

@@ -1,0 +1,24 @@
+// Stands in for the Unity engine's colliders (3D and 2D): no physics is simulated; they hold
+// enabled and isTrigger, which taps and game code read.
+using System;
+
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        [SerializeField] bool m_Enabled = true;
+        public bool isTrigger;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
+    }
+
+    public class BoxCollider : Collider { }
+
+    public class Collider2D : Behaviour { }
+
+    public class BoxCollider2D : Collider2D { }
+}

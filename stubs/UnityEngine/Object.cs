@@ -1,0 +1,93 @@
+// Stands in for the Unity engine's Object: names, the "destroyed equals null" rule, Instantiate,
+// Destroy (end of frame or after a delay) and DontDestroyOnLoad.
+using System;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        string m_name = string.Empty;
+        internal bool destroyed;
+        internal bool keepOnLoad;
+
+        public virtual string name
+        {
+            get { return m_name; }
+            set { m_name = value ?? string.Empty; }
+        }
+
+        public override string ToString()
+        {
+            return name + " (" + GetType().Name + ")";
+        }
+
+        public override bool Equals(object other)
+        {
+            Object o = other as Object;
+            if (o == null && other != null) return false;
+            return this == o;
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        static bool IsNull(Object o)
+        {
+            return ReferenceEquals(o, null) || o.destroyed;
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            if (an || bn) return an && bn;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return !IsNull(o);
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            return Cloner.Clone(original);
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Cloner.Clone(original);
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
+        /// Takes effect at the end of the frame in which `t` seconds have passed.
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            if (obj is Transform)
+            {
+                Debug.LogError("Destroying the Transform component is not allowed: destroy the GameObject instead");
+                return;
+            }
+            PlayerLoop.ScheduleDestroy(obj, t);
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            if (IsNull(target)) return;
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go != null) go.transform.root.gameObject.keepOnLoad = true;
+            else target.keepOnLoad = true;
+        }
+    }
+}

@@ -1,0 +1,119 @@
+// Stands in for the Unity engine's runtime services: Application (isPlaying, data paths, OpenURL),
+// Screen (auto-rotation flags, sleep timeout, size), Time, Random and Debug (the console log).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        static string m_persistentDataPath;
+
+        /// True once the player loop has been used (host or tests).
+        public static bool isPlaying { get; internal set; }
+
+        /// `~/.local/share/Program`, or the PROGRAM_DATA environment variable; host and tests may set it
+        /// (PlayerPrefs already in memory stay; the next Save writes there).
+        public static string persistentDataPath
+        {
+            get
+            {
+                if (m_persistentDataPath == null)
+                {
+                    string env = Environment.GetEnvironmentVariable("PROGRAM_DATA");
+                    m_persistentDataPath = !string.IsNullOrEmpty(env) ? env
+                        : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "Program");
+                }
+                return m_persistentDataPath;
+            }
+            internal set { m_persistentDataPath = value; }
+        }
+
+        /// The `StreamingAssets` folder next to the program.
+        public static string streamingAssetsPath
+        {
+            get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
+        }
+
+        /// There is no browser: the address is logged.
+        public static void OpenURL(string url)
+        {
+            Debug.Log("OpenURL " + url);
+        }
+    }
+
+    public static class Screen
+    {
+        public static bool autorotateToPortrait = true;
+        public static bool autorotateToPortraitUpsideDown = true;
+        public static bool autorotateToLandscapeLeft = true;
+        public static bool autorotateToLandscapeRight = true;
+        public static int sleepTimeout = -2;
+        public static int width = 1280;
+        public static int height = 720;
+    }
+
+    public static class Time
+    {
+        static readonly Stopwatch clock = Stopwatch.StartNew();
+
+        /// Seconds of the last frame (the player loop's step).
+        public static float deltaTime { get; internal set; } = PlayerLoop.Step;
+
+        /// Game time: seconds of all frames run since the last reset.
+        public static float time { get { return (float)PlayerLoop.time; } }
+
+        /// Real seconds since the program started.
+        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
+    }
+
+    public static class Random
+    {
+        static System.Random rng = new System.Random();
+
+        public static void InitState(int seed)
+        {
+            rng = new System.Random(seed);
+        }
+
+        /// A whole number from min up to but not including max (min when max <= min).
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : rng.Next(min, max);
+        }
+
+        /// A number from min to max, both included.
+        public static float Range(float min, float max)
+        {
+            return min + (max - min) * value;
+        }
+
+        /// A number from 0 to 1, both included.
+        public static float value
+        {
+            get { return (float)(rng.Next(0, 0x1000001) / (double)0x1000000); }
+        }
+    }
+
+    public static class Debug
+    {
+        /// Tests may silence the console.
+        internal static bool quiet;
+        /// The messages logged since the last PlayerLoop.Reset (the latest 1000).
+        internal static readonly List<string> log = new List<string>();
+
+        static void Write(string text)
+        {
+            log.Add(text);
+            if (log.Count > 1000) log.RemoveAt(0);
+            if (!quiet) Console.WriteLine(text);
+        }
+
+        public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
+        public static void LogWarning(object message) { Write("Warning: " + message); }
+        public static void LogError(object message) { Write("Error: " + message); }
+        public static void LogException(Exception e) { Write("Exception: " + e); }
+    }
+}
