@@ -7,30 +7,26 @@ public static partial class Views
 {
     static GameObject wnd_settings()
     {
-        GameObject root = Prefab(EGameWindow.wnd_settings.ToString());
-        Window_Settings wnd = root.AddComponent<Window_Settings>();
-        GameObject window = Child(root, "window");
-        wnd.window = window.transform;
+        GameObject window;
+        Window_Settings wnd = Window<Window_Settings>("wnd_settings", out window);
 
         Label(window, "Label (title)", "SETTINGS");
-        wnd.checkboxMusic = SettingsCheckbox(window, "Checkbox (music)", "MUSIC", root, "OnCheckMusic");
-        wnd.checkboxSound = SettingsCheckbox(window, "Checkbox (sound)", "SOUND", root, "OnCheckSound");
+        wnd.checkboxMusic = SettingsCheckbox(window, "Checkbox (music)", "MUSIC", wnd.gameObject, "OnCheckMusic");
+        wnd.checkboxSound = SettingsCheckbox(window, "Checkbox (sound)", "SOUND", wnd.gameObject, "OnCheckSound");
         Button(window, "Button (close settings)", wnd, "hide");
-        return root;
+        return wnd.gameObject;
     }
 
     static GameObject wnd_help()
     {
-        GameObject root = Prefab(EGameWindow.wnd_help.ToString());
-        Window_Help wnd = root.AddComponent<Window_Help>();
-        GameObject window = Child(root, "window");
-        wnd.window = window.transform;
+        GameObject window;
+        Window_Help wnd = Window<Window_Help>("wnd_help", out window);
 
         Label(window, "Label (title)", "HELP");
         Label(window, "Label (text)", "Line up three or more of a mark from the left on a played line to win.\n"
             + "Three scatters give free spins, three bonus marks a bonus game.");
         Button(window, "Button (close help)", wnd, "hide");
-        return root;
+        return wnd.gameObject;
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -11,10 +10,8 @@ public static partial class Views
 {
     static GameObject wnd_add_found()
     {
-        GameObject root = Prefab(EGameWindow.wnd_add_found.ToString());
-        Window_BuyCoins wnd = root.AddComponent<Window_BuyCoins>();
-        GameObject window = Child(root, "window");
-        wnd.window = window.transform;
+        GameObject window;
+        Window_BuyCoins wnd = Window<Window_BuyCoins>("wnd_add_found", out window);
         PriceManager prices = new PriceManager();
 
         Label(window, "Label (title)", "COINS");
@@ -59,15 +56,13 @@ public static partial class Views
             prices.sufix + prices.price["double_bonuses"].cost, ETimer.double_bonuses, out panel.labelsCost[2], out wnd.timerViews[2]);
 
         WheelBonus(window, out wnd.wheelBonus, out wnd.labelBonusPercent, out wnd.labelBonusType);
-        return root;
+        return wnd.gameObject;
     }
 
     static GameObject wnd_add_gems()
     {
-        GameObject root = Prefab(EGameWindow.wnd_add_gems.ToString());
-        Window_BuyGems wnd = root.AddComponent<Window_BuyGems>();
-        GameObject window = Child(root, "window");
-        wnd.window = window.transform;
+        GameObject window;
+        Window_BuyGems wnd = Window<Window_BuyGems>("wnd_add_gems", out window);
 
         Label(window, "Label (title)", "GEMS");
         Button(window, "Button (close gems)", wnd, "hide");
@@ -85,15 +80,13 @@ public static partial class Views
         wnd.blankLine = row.transform;
 
         WheelBonus(window, out wnd.wheelBonus, out wnd.labelBonusPercent, out wnd.labelBonusType);
-        return root;
+        return wnd.gameObject;
     }
 
     static GameObject wnd_shop()
     {
-        GameObject root = Prefab(EGameWindow.wnd_shop.ToString());
-        Window_ExtraShop wnd = root.AddComponent<Window_ExtraShop>();
-        GameObject window = Child(root, "window");
-        wnd.window = window.transform;
+        GameObject window;
+        Window_ExtraShop wnd = Window<Window_ExtraShop>("wnd_shop", out window);
         PriceManager prices = new PriceManager();
 
         Label(window, "Label (title)", "EXTRA MARKS");
@@ -105,8 +98,8 @@ public static partial class Views
         wnd.labelBonusCount = ExtraMark(window, wnd, "bonus", prices, out priceLabels[0]);
         wnd.labelWildCount = ExtraMark(window, wnd, "wild", prices, out priceLabels[1]);
         wnd.labelScatterCount = ExtraMark(window, wnd, "scatter", prices, out priceLabels[2]);
-        typeof(Window_ExtraShop).GetField("m_Prices", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wnd, priceLabels);
-        return root;
+        SetSerialized(wnd, "m_Prices", priceLabels);
+        return wnd.gameObject;
     }
 
     /// <summary>

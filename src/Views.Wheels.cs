@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -18,26 +17,10 @@ public static partial class Views
         wheel._collider = wheel.gameObject.AddComponent<BoxCollider>();
     }
 
-    static T WheelsWindow<T>(string name, out GameObject content) where T : WindowBase
-    {
-        T window = Prefab(name).AddComponent<T>();
-        content = Child(window.gameObject, "window");
-        window.window = content.transform;
-        return window;
-    }
-
-    /// <summary>
-    /// Fills a private [SerializeField] field, as the inspector would.
-    /// </summary>
-    static void SetSerialized(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-    }
-
     static GameObject wnd_bonus_by_timer()
     {
         GameObject content;
-        Window_BonusByTimer wnd = WheelsWindow<Window_BonusByTimer>("wnd_bonus_by_timer", out content);
+        Window_BonusByTimer wnd = Window<Window_BonusByTimer>("wnd_bonus_by_timer", out content);
         wnd.labelBonus = Label(content, "Label (timed bonus coins)", string.Empty);
         Button(content, "Button (close timed bonus)", wnd, "hide");
         return wnd.gameObject;
@@ -50,7 +33,7 @@ public static partial class Views
     static GameObject wnd_wheel()
     {
         GameObject content;
-        Window_Wheel wnd = WheelsWindow<Window_Wheel>("wnd_wheel", out content);
+        Window_Wheel wnd = Window<Window_Wheel>("wnd_wheel", out content);
 
         wnd.spiningWheel = Child(content, "Money wheel");
         wnd.wheelNumbers = new UILabel[12];
@@ -75,7 +58,7 @@ public static partial class Views
     static GameObject wnd_wheel_fortune()
     {
         GameObject content;
-        Window_WheelOfFortune wnd = WheelsWindow<Window_WheelOfFortune>("wnd_wheel_fortune", out content);
+        Window_WheelOfFortune wnd = Window<Window_WheelOfFortune>("wnd_wheel_fortune", out content);
         wnd.backgound_shadow = Sprite(wnd.gameObject, "Shadow (wheel of fortune)", "shadow");
 
         GUIWheelOfFortuneHandler handler = Add<GUIWheelOfFortuneHandler>(content, "Wheel of fortune");
@@ -103,7 +86,7 @@ public static partial class Views
     static GameObject wnd_win_wheel_fortune()
     {
         GameObject content;
-        Window_WheelOfFortuneResult wnd = WheelsWindow<Window_WheelOfFortuneResult>("wnd_win_wheel_fortune", out content);
+        Window_WheelOfFortuneResult wnd = Window<Window_WheelOfFortuneResult>("wnd_win_wheel_fortune", out content);
 
         wnd.labelWinDescription = Label(content, "Label (prize won)", string.Empty);
         wnd.spriteWin = Sprite(content, "Sprite (prize won)", string.Empty);

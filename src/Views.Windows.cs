@@ -7,15 +7,6 @@ using UnityEngine;
 /// </summary>
 public static partial class Views
 {
-    static T Window<T>(string name, out GameObject content) where T : WindowBase
-    {
-        GameObject root = Prefab(name);
-        T window = root.AddComponent<T>();
-        content = Child(root, "window");
-        window.window = content.transform;
-        return window;
-    }
-
     /// <summary>
     /// The scatter clones fly to target, each with a copy of the star particles (a prefab of its
     /// own, like an asset the window points at).

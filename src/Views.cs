@@ -116,6 +116,26 @@ public static partial class Views
         return atlas;
     }
 
+    /// <summary>
+    /// A window prefab: the root holds the window component, and `window` is the content child
+    /// that the show/hide tween scales.
+    /// </summary>
+    static T Window<T>(string name, out GameObject content) where T : WindowBase
+    {
+        T window = Prefab(name).AddComponent<T>();
+        content = Child(window.gameObject, "window");
+        window.window = content.transform;
+        return window;
+    }
+
+    /// <summary>
+    /// Fills a private [SerializeField] field, as the inspector would.
+    /// </summary>
+    static void SetSerialized(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
     static Material Blank(string name)
     {
         Material material = new Material(Shader.Find("Unlit/Transparent Colored"));
