@@ -13,7 +13,7 @@ public class BonusByTimerButton : MonoBehaviour
     /// Which collect of the current round of three comes next (1 to 3; missing reads as 1). At 3
     /// the next bonus is the money wheel, as NotificationUtils reads it.
     /// </summary>
-    public const string KEY_BONUS_COUNTER = "BONUS COUNTER";
+    const string KEY_BONUS_COUNTER = "BONUS COUNTER";
 
     public static BonusByTimerButton instance;
 

@@ -89,13 +89,11 @@ public class SlotModel
     }
 
     /// <summary>
-    /// Builds the five reels under the slot on a first drawn grid, which stands as the result until
-    /// the first spin.
+    /// Builds the five reels under the slot on a first drawn grid.
     /// </summary>
     public void GenerateBarabans(UISlotController controller)
     {
         MarkInfo[][] grid = DrawGrid();
-        m_result = new SpinResult(grid, 0, 0, lines_info);
 
         controller.barabans = new UIBaraban[BARABANS];
         for (int i = 0; i < BARABANS; i++)
@@ -112,13 +110,12 @@ public class SlotModel
     }
 
     /// <summary>
-    /// While count is above 0, marks of that type come up far more often; at 0 the plain odds
-    /// return.
+    /// While count is above 0, marks of that type come up about two and a half times as often; at 0
+    /// the plain odds return.
     /// </summary>
     public void checkExtra(EExtraMarkType markType, int count)
     {
-        if (extra.ContainsKey(markType))
-            extra[markType] = count;
+        extra[markType] = count;
     }
 
     /// <summary>

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Plays sound effects and the background music by clip name, on AudioSources of its object (the
-/// boot scene's, or one it creates on first use without it). The sound and music switches are kept
-/// between runs in PlayerPrefs; nothing plays while its switch is off.
+/// Plays sound effects and the background music by clip name, on AudioSources of the boot scene's
+/// sound object. The sound and music switches are kept between runs in PlayerPrefs; nothing plays
+/// while its switch is off.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
@@ -53,10 +53,10 @@ public class SoundManager : MonoBehaviour
 
     public static void PlayFX(string name, bool loop, float pitch, float volume)
     {
-        if (!enable_sound)
+        if (!enable_sound || instance == null)
             return;
 
-        AudioSource source = get_instance().get_fx_source(name);
+        AudioSource source = instance.get_fx_source(name);
         source.loop = loop;
         source.pitch = pitch;
         source.volume = volume;
@@ -91,27 +91,15 @@ public class SoundManager : MonoBehaviour
 
     public static void PlayBackgroundMusic()
     {
-        if (!enable_music)
+        if (!enable_music || instance == null)
             return;
 
-        AudioSource music = get_instance().music_source;
+        AudioSource music = instance.music_source;
         if (!music.isPlaying)
         {
             music.Play();
             Debug.Log("SoundManager: play " + MUSIC_CLIP + " (loop)");
         }
-    }
-
-    static SoundManager get_instance()
-    {
-        // A destroyed object compares equal to null, so a new sound object replaces it.
-        if (instance == null)
-        {
-            GameObject obj = new GameObject("SoundManager");
-            DontDestroyOnLoad(obj);
-            obj.AddComponent<SoundManager>();
-        }
-        return instance;
     }
 
     void Awake()

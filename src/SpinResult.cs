@@ -7,23 +7,20 @@ using System.Collections.Generic;
 public class SpinResult
 {
     /// <summary>
-    /// One paying line: its id, the mark it pays for, the length of the run from the left and the
-    /// coins it wins.
+    /// One paying line: its id and the coins it wins.
     /// </summary>
     public class WonLineInfo
     {
         public int line_id;
-        public MarkInfo mark;
-        public int count;
         public float win;
     }
 
     /// <summary>
     /// Pay per coin of the line bet for a run of 3, 4 and 5 marks. A run of wilds alone pays the
-    /// wild's own row. With SlotModel's draw weights the lines give back about 87% of the stake,
+    /// wild's own row. With SlotModel's draw weights the lines give back about 84% of the stake,
     /// and about twice the stake while the player holds extra wilds.
     /// </summary>
-    internal static readonly Dictionary<string, int[]> pay_table = new Dictionary<string, int[]>()
+    static readonly Dictionary<string, int[]> pay_table = new Dictionary<string, int[]>()
     {
         { "mark_01", new int[] { 25, 75, 250 } },
         { "mark_02", new int[] { 25, 75, 250 } },
@@ -41,9 +38,9 @@ public class SpinResult
     };
 
     public MarkInfo[][] marks;
-    public float bet;
-    public int lines;
 
+    float bet;
+    int lines;
     Dictionary<int, LineInfo> lines_info;
 
     public SpinResult(MarkInfo[][] marks, float bet, int lines, Dictionary<int, LineInfo> lines_info)
@@ -95,8 +92,6 @@ public class SpinResult
 
             WonLineInfo won = new WonLineInfo();
             won.line_id = id;
-            won.mark = mark;
-            won.count = count;
             won.win = bet * pay_table[mark.spriteName][count - 3];
             result.Add(won);
         }

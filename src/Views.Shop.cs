@@ -12,7 +12,7 @@ public static partial class Views
     {
         GameObject window;
         Window_BuyCoins wnd = Window<Window_BuyCoins>("wnd_add_found", out window);
-        PriceManager prices = new PriceManager();
+        PriceManager prices = GameConfData.Instance.m_priceManager;
 
         Label(window, "Label (title)", "COINS");
         Button(window, "Button (coins tab)", wnd, "goToCoinsTab");
@@ -34,7 +34,6 @@ public static partial class Views
         line.labelPercent = Label(row, "Label (percent)", string.Empty);
         line.labelTotal = Label(row, "Label (total)", string.Empty);
         line.labelCost = Label(row, "Label (cost)", string.Empty);
-        line.labelCost.trueTypeFont = new Font("GameFont");
         RowButton(row, line, "on_select_purchase");
         wnd.blankLine = row.transform;
 
@@ -45,15 +44,13 @@ public static partial class Views
         wnd.BoostersTab = Add<UIPanel>(window, "BoostersTab");
         wnd.BoostersTab.depth = 51;
         GameObject boosters = wnd.BoostersTab.gameObject;
-        BoostPanelHandler panel = boosters.AddComponent<BoostPanelHandler>();
-        panel.labelsCost = new UILabel[3];
         wnd.timerViews = new TimerView[3];
         wnd.tripleLevelBtn = Booster(boosters, wnd, "triple level", "tripleLevel", "TRIPLE LEVEL BONUS",
-            prices.sufix + prices.price["triple_level_bonus"].cost, ETimer.triple_level_bonus, out panel.labelsCost[0], out wnd.timerViews[0]);
+            prices.sufix + prices.price["triple_level_bonus"].cost, ETimer.triple_level_bonus, out wnd.timerViews[0]);
         wnd.doubleEarningsBtn = Booster(boosters, wnd, "double earnings", "doubleEarnings", "DOUBLE EARNINGS",
-            prices.sufix + prices.price["double_earnings"].cost, ETimer.double_earnings, out panel.labelsCost[1], out wnd.timerViews[1]);
+            prices.sufix + prices.price["double_earnings"].cost, ETimer.double_earnings, out wnd.timerViews[1]);
         wnd.doubleBonusesBtn = Booster(boosters, wnd, "double bonuses", "doubleBonuses", "DOUBLE BONUSES",
-            prices.sufix + prices.price["double_bonuses"].cost, ETimer.double_bonuses, out panel.labelsCost[2], out wnd.timerViews[2]);
+            prices.sufix + prices.price["double_bonuses"].cost, ETimer.double_bonuses, out wnd.timerViews[2]);
 
         WheelBonus(window, out wnd.wheelBonus, out wnd.labelBonusPercent, out wnd.labelBonusType);
         return wnd.gameObject;
@@ -87,7 +84,7 @@ public static partial class Views
     {
         GameObject window;
         Window_ExtraShop wnd = Window<Window_ExtraShop>("wnd_shop", out window);
-        PriceManager prices = new PriceManager();
+        PriceManager prices = GameConfData.Instance.m_priceManager;
 
         Label(window, "Label (title)", "EXTRA MARKS");
         Button(window, "Button (close extra shop)", wnd, "hide");
@@ -119,12 +116,12 @@ public static partial class Views
     /// the coins tab shows first, and goToBoostersTab enables the boosters that have run out.
     /// </summary>
     static UIButton Booster(GameObject tab, Window_BuyCoins wnd, string name, string method, string caption,
-        string cost, ETimer timer, out UILabel labelCost, out TimerView timerView)
+        string cost, ETimer timer, out TimerView timerView)
     {
         UIButton button = Button(tab, "Button (" + name + ")", wnd, method);
         button.GetComponent<BoxCollider>().enabled = false;
         Label(button.gameObject, "Label", caption);
-        labelCost = Label(button.gameObject, "Label (cost)", cost);
+        Label(button.gameObject, "Label (cost)", cost);
 
         timerView = Add<TimerView>(tab, "Timer (" + name + ")");
         timerView.timer = timer;

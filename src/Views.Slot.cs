@@ -28,7 +28,6 @@ public static partial class Views
         slot.feedbackLabel.gameObject.SetActive(false);
 
         slot.m_lines_manager = Add<UILinesManager>(area, "Lines");
-        slot.m_lines_manager.winLines = Texture("win_lines");
 
         slot.lineBoxLeft = LineBox(area, "Line box (left)", 1);
         slot.lineBoxRight = LineBox(area, "Line box (right)", 16);

@@ -42,7 +42,6 @@ public static partial class Views
 
         wnd.winLabel = Label(content, "Label (wheel win)", "0");
         wnd.arrowCollider = Add<BoxCollider2D>(content, "Arrow");
-        wnd.arrowCollider.enabled = false;
         wnd.particles = Add<ParticleSystem>(content, "Particles (wheel win)").gameObject;
         wnd.particles.SetActive(false);
 
@@ -68,7 +67,6 @@ public static partial class Views
         wheel.AddComponent<BoxCollider>();
         handler.wheel = wheel.transform;
         handler.wheelHandler = wheel.AddComponent<FortuneWheelHandler>();
-        handler.wheelHandler.GUIFortuneHandler = handler;
 
         WheelWinManager prizes = wheel.AddComponent<WheelWinManager>();
         string[] names = { "crystals", "treasury", "magic box", "wild", "bonus", "scatter" };

@@ -18,6 +18,7 @@ public static partial class Views
 
         window.frame_material = Blank("frame_material");
         Add<UITexture>(content, "Texture (frame)").material = window.frame_material;
+        Label(content, "Label (free spins)", "FREE SPINS");
 
         window.star_parcticales = Prefab("star_parcticales");
         window.star_parcticales.AddComponent<ParticleSystem>();
@@ -167,6 +168,8 @@ public static partial class Views
         GameObject content;
         Window_LevelUp window = Window<Window_LevelUp>("wnd_level_up", out content);
         window.labelsLevel = new UILabel[] { Label(content, "Label (new level)", string.Empty) };
+        // The text is three numbers, one a line; the captions say what they are.
+        Label(content, "Label (level up captions)", "MAX LINES\nMAX BET\nTIMED BONUS");
         window.labelText = Label(content, "Label (level up text)", string.Empty);
         window.labelsBonus = new UILabel[] { Label(content, "Label (level up bonus)", string.Empty) };
         return window.gameObject;

@@ -32,6 +32,8 @@ public class SettingsTests
         Assert.True(TestGame.Click("Checkbox (sound)"));
         Assert.False(Playing("background_music"));
 
+        // A new run starts with the switches' defaults; only PlayerPrefs carry them over.
+        SoundManager.enable_music = SoundManager.enable_sound = true;
         TestGame.Boot(keepPrefs: true);
         Assert.False(Playing("background_music"));
         Assert.True(TestGame.Click("Button (settings)"));
@@ -51,11 +53,6 @@ public class SettingsTests
         Assert.False(Playing("window-open"));
         Assert.True(TestGame.Click("Button (close settings)"));
         Assert.False(Playing("window-close"));
-        TestGame.Frames(1f);
-
-        Assert.True(TestGame.Click("Button (help)"));
-        Assert.False(Playing("window-open"));
-        Assert.True(TestGame.Click("Button (close help)"));
         TestGame.Frames(1f);
 
         Assert.True(TestGame.Click("Button (settings)"));

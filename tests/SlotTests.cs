@@ -31,59 +31,191 @@ public class SlotTests
         Assert.True(done());
     }
 
+    /// <summary>The marks standing on the reels, reel by reel, top to bottom.</summary>
+    static MarkInfo[][] Grid()
+    {
+        UIBaraban[] reels = UISlotController.instance.barabans;
+        MarkInfo[][] grid = new MarkInfo[reels.Length][];
+        for (int i = 0; i < reels.Length; i++)
+            grid[i] = reels[i].GetSpritesResult().ConvertAll(s => s.markInfo).ToArray();
+        return grid;
+    }
+
     /// <summary>
-    /// Holding 30 extra wilds, taps spin until a spin pays (a free spin costs nothing and pays
-    /// triple); each time the coins move by the stake and the win that the paylines give for the
-    /// grid standing on the reels, and one extra wild wears off.
+    /// Once the windows of the last spin are closed, taps spin and runs the spin out, or with stop
+    /// taps again once it may stop, which must end it at once. Returns the paylines of the grid
+    /// that stands on the reels.
+    /// </summary>
+    static List<SpinResult.WonLineInfo> Spin(bool stop = false)
+    {
+        RunUntil(() => WindowManager.current_window == null);
+        Assert.True(TestGame.Click("Button (spin)"));
+        if (stop)
+        {
+            TestGame.Frames(0.3f);
+            Assert.True(TestGame.Click("Button (spin)"));
+            Assert.False(UISlotController.isPlaying);
+        }
+        RunUntil(() => !UISlotController.isPlaying);
+        Player player = World.player;
+        return new SpinResult(Grid(), player.get_last_bet(), player.get_last_bet_lines(), new SlotModel().lines_info).GetWonLines();
+    }
+
+    static float Sum(List<SpinResult.WonLineInfo> won)
+    {
+        float sum = 0;
+        foreach (SpinResult.WonLineInfo w in won) sum += w.win;
+        return sum;
+    }
+
+    /// <summary>
+    /// Taps spin until a spin pays on two lines or more (extra wilds help; a free spin costs
+    /// nothing and pays triple): each time the coins move by the stake and the win that the
+    /// paylines give for the grid on the reels. The won lines then show one after another.
     /// </summary>
     [Fact]
     public void SpinChargesTheStakeAndPaysTheGridOnTheReels()
     {
         TestGame.Boot();
+        Random.InitState(1);
         Player player = World.player;
         player.update_extra_wild_count(30);
         float stake = player.get_last_bet() * player.get_last_bet_lines();
-        float win = 0;
-        int spins = 0;
+        List<SpinResult.WonLineInfo> won = new List<SpinResult.WonLineInfo>();
 
-        while (spins < 30 && win == 0)
+        for (int spins = 0; spins < 30 && won.Count < 2; spins++)
         {
             float before = player.get_monets();
             bool free = player.get_free_spins_count() > 0;
-
-            Assert.True(TestGame.Click("Button (spin)"));
-            Assert.Equal(free ? before : before - stake, player.get_monets(), 3);
-            RunUntil(() => !UISlotController.isPlaying);
-            spins++;
-
-            UIBaraban[] reels = UISlotController.instance.barabans;
-            MarkInfo[][] grid = new MarkInfo[reels.Length][];
-            for (int i = 0; i < reels.Length; i++)
-                grid[i] = reels[i].GetSpritesResult().ConvertAll(s => s.markInfo).ToArray();
-
-            win = new SpinResult(grid, player.get_last_bet(), player.get_last_bet_lines(), new SlotModel().lines_info).CalculateWonResult();
-            Assert.Equal(free ? before + 3 * win : before - stake + win, player.get_monets(), 2);
-            RunUntil(() => WindowManager.current_window == null);
+            won = Spin();
+            Assert.Equal(free ? before + 3 * Sum(won) : before - stake + Sum(won), player.get_monets(), 2);
         }
 
-        Assert.True(win > 0);
-        Assert.Equal(30 - spins, player.get_extra_wild_count());
-        Assert.Equal((30 - spins).ToString(), TestGame.Text("Label (extra wild)"));
+        Assert.True(won.Count >= 2);
+        Assert.NotNull(GameObject.Find("Line " + won[0].line_id));
+        Assert.Null(GameObject.Find("Line " + won[1].line_id));
+        TestGame.Frames(1.1f);
+        Assert.Null(GameObject.Find("Line " + won[0].line_id));
+        Assert.NotNull(GameObject.Find("Line " + won[1].line_id));
     }
 
+    /// <summary>
+    /// A tap on spin while the reels turn brings them to rest at once on the grid that the spin
+    /// drew: the grid of the same spin left to run out.
+    /// </summary>
     [Fact]
-    public void AutoSpinSpinsUntilSwitchedOff()
+    public void StopEndsTheSpinAtOnceOnTheDrawnGrid()
+    {
+        List<string>[] names = new List<string>[2];
+        for (int run = 0; run < 2; run++)
+        {
+            TestGame.Boot();
+            Random.InitState(2);
+            Spin(stop: run == 1);
+            names[run] = new List<string>();
+            foreach (MarkInfo[] reel in Grid())
+                foreach (MarkInfo m in reel) names[run].Add(m.spriteName);
+        }
+
+        Assert.Equal(names[0], names[1]);
+    }
+
+    /// <summary>
+    /// Auto spins on its own; a window queued during a spin holds the next spin until it closes.
+    /// Switched off, no spin follows and the bet buttons work again.
+    /// </summary>
+    [Fact]
+    public void AutoSpinSpinsOnItsOwnPausingForWindowsUntilSwitchedOff()
     {
         TestGame.Boot();
+        Random.InitState(3);
 
         Assert.True(TestGame.Click("Button (auto)"));
         Assert.True(UISlotController.isPlaying);
-        RunUntil(() => Spins() == 3);
+        WindowManager.add_window_to_show_list(EGameWindow.wnd_help);
+        TestGame.Frames(8);
+        Assert.False(UISlotController.isPlaying);
+        Assert.Equal(1, Spins());
 
+        RunUntil(() => Spins() == 3);
         Assert.True(TestGame.Click("Button (auto)"));
+        Assert.True(TestGame.Click("Button (bet plus)"));
         TestGame.Frames(10);
         Assert.False(UISlotController.isPlaying);
         Assert.Equal(3, Spins());
+    }
+
+    /// <summary>
+    /// Saved extra wilds wear off one per spin, and the lobby shows the count; in 60 spins they
+    /// put far more wilds on the reels than 60 spins without them.
+    /// </summary>
+    [Fact]
+    public void SavedExtraWildsComeUpMoreOftenAndWearOffOnePerSpin()
+    {
+        TestGame.Boot();
+        PlayerPrefs.SetInt(Player.KEY_EXTRA_WILD_COUNT, 60);
+        TestGame.Boot(keepPrefs: true);
+        Random.InitState(4);
+        Assert.Equal("60", TestGame.Text("Label (extra wild)"));
+
+        int[] wilds = new int[2];
+        for (int i = 0; i < 120; i++)
+        {
+            Spin(stop: true);
+            foreach (MarkInfo[] reel in Grid())
+                foreach (MarkInfo m in reel)
+                    if (m.markType == EExtraMarkType.wild) wilds[i / 60]++;
+            if (i == 0) Assert.Equal("59", TestGame.Text("Label (extra wild)"));
+        }
+
+        Assert.Equal("0", TestGame.Text("Label (extra wild)"));
+        Assert.True(wilds[0] > 1.5f * wilds[1], wilds[0] + " extra against " + wilds[1] + " plain");
+    }
+
+    /// <summary>
+    /// Spins until a win shows the feedback caption: its win is between 3 and 10 times the stake
+    /// (SlotModel's feedback and bigwin), and the caption hides again.
+    /// </summary>
+    [Fact]
+    public void FeedbackCaptionShowsOnAWinBetweenTheFeedbackAndBigWinRatios()
+    {
+        TestGame.Boot();
+        Random.InitState(5);
+        Player player = World.player;
+        player.update_extra_wild_count(30);
+        float stake = player.get_last_bet() * player.get_last_bet_lines();
+        float ratio = 0;
+
+        for (int i = 0; i < 30 && GameObject.Find("Feedback") == null; i++)
+        {
+            bool free = player.get_free_spins_count() > 0;
+            ratio = Sum(Spin()) * (free ? 3 : 1) / stake;
+        }
+
+        Assert.InRange(ratio, 3f, 9.99f);
+        Assert.NotEqual(string.Empty, TestGame.Text("Label (feedback)"));
+        TestGame.Frames(2.5f);
+        Assert.Null(GameObject.Find("Feedback"));
+    }
+
+    /// <summary>
+    /// Past the level's experience a spin raises the level: BetCountManager sets the new level's
+    /// top bet and lines, and the line boxes show the lines unlocked.
+    /// </summary>
+    [Fact]
+    public void LevelUpSetsTheTopBetAndUnlocksLines()
+    {
+        TestGame.Boot();
+        Assert.Null(GameObject.Find("Line number 10"));
+        World.player.update_experience(GameData.experience_for_levelup(1) - 1);
+
+        Spin();
+
+        Assert.Equal("2", TestGame.Text("Label (level)"));
+        Assert.Equal("10", TestGame.Text("Label (bet)"));
+        Assert.Equal("120", TestGame.Text("Label (bet total)"));
+        Assert.NotNull(GameObject.Find("Line number 12"));
+        Assert.Null(GameObject.Find("Line number 13"));
     }
 
     /// <summary>
@@ -108,8 +240,7 @@ public class SlotTests
         SpinResult three = new SpinResult(grid, 0.5f, 3, lines);
         List<SpinResult.WonLineInfo> won = three.GetWonLines();
         Assert.Equal(new[] { 1, 2, 3 }, won.ConvertAll(w => w.line_id));
-        Assert.Equal(new[] { 5, 4, 3 }, won.ConvertAll(w => w.count));
-        Assert.Equal(0.5f * (250 + 75 + 35), three.CalculateWonResult());
+        Assert.Equal(new[] { 0.5f * 250, 0.5f * 75, 0.5f * 35 }, won.ConvertAll(w => w.win));
         Assert.Equal(0.5f * (250 + 75 + 35 + 25), new SpinResult(grid, 0.5f, 4, lines).CalculateWonResult());
 
         Dictionary<EExtraMarkType, int> counts = three.CheckExtraMark();

@@ -29,6 +29,7 @@ static class TestGame
         WindowManager.modal_window = null;
         World.instance = null;
         World.player = null;
+        UISpinButton.AutoMode = false;
 
         UnityEngine.Object.Instantiate(Views.Build("World"));
         for (int i = 0; i < 100 && GameObject.Find("lobby") == null; i++)

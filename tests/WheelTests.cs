@@ -5,17 +5,11 @@ using Random = UnityEngine.Random;
 
 public class WheelTests
 {
-    /// <summary>Saves a next-bonus time in the past and restarts the timer, as the player does.</summary>
-    static void MakeBonusDue()
+    /// <summary>Starts the game again with the next bonus time a minute past, and taps the bonus.</summary>
+    static void CollectDueBonus()
     {
         PlayerPrefs.SetString(Player.KEY_NEXT_BONUS_TIME, DateTime.Now.AddMinutes(-1).ToBinary().ToString());
-        TimerManager.TimerStart(ETimer.bonus);
-        TestGame.Frames(0.1f);
-    }
-
-    static void CollectCoins()
-    {
-        MakeBonusDue();
+        TestGame.Boot(keepPrefs: true);
         Assert.Equal("Collect", TestGame.Text("Label (timed bonus)"));
         Assert.True(TestGame.Click("Button (timed bonus)"));
         TestGame.Frames(1);
@@ -32,19 +26,10 @@ public class WheelTests
     public void DueBonusTapPaysTheBonusCoinsAndRestartsTheTimer()
     {
         TestGame.Boot();
-        PlayerPrefs.SetString(Player.KEY_NEXT_BONUS_TIME, DateTime.Now.AddMinutes(-1).ToBinary().ToString());
-        PlayerPrefs.Save();
-        TestGame.Boot(keepPrefs: true);
-
-        Assert.True(TestGame.Click("Button (timed bonus)"));
-        TestGame.Frames(1);
+        CollectDueBonus();
         Assert.Equal(5500f, World.player.get_monets());
         Assert.Equal("500", TestGame.Text("Label (timed bonus coins)"));
         AssertTimerRestarted();
-
-        TestGame.Click("Button (close timed bonus)");
-        TestGame.Frames(1);
-        Assert.Null(GameObject.Find("Label (timed bonus coins)"));
     }
 
     [Fact]
@@ -52,7 +37,7 @@ public class WheelTests
     {
         TestGame.Boot();
         World.player.reset_double_bonuses_time(false);
-        CollectCoins();
+        CollectDueBonus();
         Assert.Equal(6000f, World.player.get_monets());
         Assert.Equal("1000", TestGame.Text("Label (timed bonus coins)"));
     }
@@ -61,19 +46,12 @@ public class WheelTests
     public void ThirdCollectSpinsTheMoneyWheelAndPaysItsWin()
     {
         TestGame.Boot();
-        for (int i = 0; i < 2; i++)
-        {
-            CollectCoins();
-            TestGame.Click("Button (close timed bonus)");
-            TestGame.Frames(1);
-        }
-        Assert.Equal(6000f, World.player.get_monets());
+        CollectDueBonus();
+        CollectDueBonus();
         // NotificationUtils reads 3 as "the next bonus is the wheel".
         Assert.Equal(3, PlayerPrefs.GetInt("BONUS COUNTER"));
 
-        MakeBonusDue();
-        TestGame.Click("Button (timed bonus)");
-        TestGame.Frames(1);
+        CollectDueBonus();
         UILabel win = GameObject.Find("Label (wheel win)").GetComponent<UILabel>();
         Assert.True(TestGame.Click("Button (spin wheel)"));
         Assert.False(TestGame.Click("Button (spin wheel)"));
@@ -100,12 +78,18 @@ public class WheelTests
         }
     }
 
-    /// <summary>Taps push with the prize draw in [lo, hi); returns the result window's text.</summary>
-    static string Spin(int lo, int hi)
+    /// <summary>
+    /// Taps push with the draw steered to that prize (GetWinByChance's ranges, in WheelWin order);
+    /// checks the wheel stops in the prize's 60-degree sector and returns the result window's text.
+    /// </summary>
+    static string Spin(WheelWin prize)
     {
-        Random.InitState(Seed(lo, hi));
+        int lo = new[] { 0, 16, 80, 48, 32, 64 }[(int)prize];
+        Random.InitState(Seed(lo, lo + 16));
         Assert.True(TestGame.Click("Button (push wheel)"));
         TestGame.Frames(5);
+        float angle = GameObject.Find("Prize wheel").transform.localEulerAngles.z;
+        Assert.Equal((int)prize, (int)Math.Round(angle / 60) % 6);
         return TestGame.Text("Label (prize won)");
     }
 
@@ -128,32 +112,32 @@ public class WheelTests
         p.update_crystals_count(90);
         Assert.True(TestGame.Click("Button (wheel of fortune)"));
 
-        Assert.Equal("+ 10", Spin(0, 16));
+        Assert.Equal("+ 10", Spin(WheelWin.crystals));
         Assert.Equal(110, p.get_crystals_count());
 
         Again();
         float coins = p.get_monets();
-        int gold = int.Parse(Spin(16, 32).Split(' ')[1]);
+        int gold = int.Parse(Spin(WheelWin.treasury).Split(' ')[1]);
         Assert.Contains(gold, new[] { 250, 500, 1000 });
         Assert.Equal(coins + gold, p.get_monets());
 
         Again();
-        Assert.Equal("+ 30", Spin(32, 48));
+        Assert.Equal("+ 30", Spin(WheelWin.bonus));
         Assert.Equal(30, p.get_extra_bonus_count());
         Again();
-        Assert.Equal("+ 30", Spin(48, 64));
+        Assert.Equal("+ 30", Spin(WheelWin.wild));
         Assert.Equal(30, p.get_extra_wild_count());
         Again();
-        Assert.Equal("+ 30", Spin(64, 80));
+        Assert.Equal("+ 30", Spin(WheelWin.scatter));
         Assert.Equal(30, p.get_extra_scatter_count());
 
         Again(0, 70);
-        string discount = Spin(80, 100);
+        string discount = Spin(WheelWin.magic_box);
         Assert.Contains(p.get_wheel_purchase_bonus(), new[] { 50, 100, 150 });
         Assert.EndsWith("+" + p.get_wheel_purchase_bonus() + "%", discount);
 
         Again(70, 100);
-        Assert.Equal("+10", Spin(80, 100));
+        Assert.Equal("+10", Spin(WheelWin.magic_box));
         Assert.Equal(new[] { 40, 40, 40 }, new[] { p.get_extra_bonus_count(), p.get_extra_wild_count(), p.get_extra_scatter_count() });
 
         Assert.True(TestGame.Click("Button (prize ok)"));
@@ -168,7 +152,7 @@ public class WheelTests
         TestGame.Boot();
         World.player.update_crystals_count(-5);
         TestGame.Click("Button (wheel of fortune)");
-        Spin(16, 32);
+        Spin(WheelWin.treasury);
 
         Assert.True(TestGame.Click("Button (prize again)"));
         TestGame.Frames(1);

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class AdsManager : MonoBehaviour
 {
-    public static AdsManager Instance { get; private set; }
+    public static AdsManager Instance;
 
     static bool mBannerShown;
 
@@ -19,12 +19,7 @@ public class AdsManager : MonoBehaviour
         Instance = this;
     }
 
-    void OnDestroy()
-    {
-        if (Instance == this)
-            Instance = null;
-    }
-
+    /// <summary>Logs when the banner would appear (each window asks again).</summary>
     public static void ShowBanner()
     {
         if (!mBannerShown)

@@ -1,6 +1,7 @@
 // Stand-in for the engine's AndroidJavaClass: a Java class on the Android device. There is no Java
 // side here, so each static call is logged with its arguments.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -16,7 +17,8 @@ namespace UnityEngine
         /// <summary>Logs "AndroidJavaClass class.method(args)".</summary>
         public void CallStatic(string methodName, params object[] args)
         {
-            Debug.Log("AndroidJavaClass " + mClassName + "." + methodName + "(" + Join(args) + ")");
+            string[] parts = Array.ConvertAll(args, a => Convert.ToString(a, CultureInfo.InvariantCulture));
+            Debug.Log("AndroidJavaClass " + mClassName + "." + methodName + "(" + string.Join(", ", parts) + ")");
         }
 
         /// <summary>Logs the call like CallStatic; with no Java side to answer it returns default(T).</summary>
@@ -26,18 +28,9 @@ namespace UnityEngine
             return default(T);
         }
 
+        /// <summary>There is no Java object to release.</summary>
         public void Dispose()
         {
-        }
-
-        static string Join(object[] args)
-        {
-            if (args == null)
-                return string.Empty;
-            string[] parts = new string[args.Length];
-            for (int i = 0; i < args.Length; i++)
-                parts[i] = args[i] == null ? "null" : Convert.ToString(args[i], System.Globalization.CultureInfo.InvariantCulture);
-            return string.Join(", ", parts);
         }
     }
 }

@@ -17,9 +17,6 @@ public class ActiveAnimation : MonoBehaviour
     /// </summary>
     public static ActiveAnimation Play(Animation anim, Direction playDirection)
     {
-        if (anim == null)
-            return null;
-
         ActiveAnimation aa = anim.GetComponent<ActiveAnimation>();
         if (aa == null)
             aa = anim.gameObject.AddComponent<ActiveAnimation>();
@@ -28,15 +25,13 @@ public class ActiveAnimation : MonoBehaviour
         aa.eventReceiver = null;
         aa.callWhenFinished = null;
         aa.enabled = true;
-
-        if (anim.clip != null)
-            anim.Play();
+        anim.Play();
         return aa;
     }
 
     void Update()
     {
-        if (mAnim != null && mAnim.isPlaying)
+        if (mAnim.isPlaying)
             return;
 
         enabled = false;

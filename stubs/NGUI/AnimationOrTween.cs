@@ -3,6 +3,6 @@ namespace AnimationOrTween
 {
     public enum Direction
     {
-        Forward = 1,
+        Forward,
     }
 }

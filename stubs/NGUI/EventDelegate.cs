@@ -2,7 +2,6 @@
 // a method name (serializable, so Instantiate copies it and a view can point at a private handler).
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 [Serializable]
@@ -12,11 +11,9 @@ public class EventDelegate
 
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
-    /// <summary>The object handed to a method that takes one parameter (NGUI's bound parameter).</summary>
+    /// <summary>The object handed to a method that takes one parameter.</summary>
     public UnityEngine.Object parameter;
-    [NonSerialized] Callback mCallback;
-
-    public EventDelegate() { }
+    Callback mCallback;
 
     public EventDelegate(Callback call)
     {
@@ -30,68 +27,22 @@ public class EventDelegate
     }
 
     /// <summary>
-    /// Runs the call. A named method is looked up on the target's class and its bases, public or
-    /// not; one with a parameter gets the bound parameter, or else that parameter's default value. Returns false when there is
-    /// nothing to call (no callback, a destroyed target or no such method).
+    /// Runs the call. A named method is found on the target's class and its bases, public or not,
+    /// as SendMessage finds it: one with a parameter gets the parameter (or its type's default).
+    /// Nothing runs once the target is destroyed.
     /// </summary>
-    public bool Execute()
+    public void Execute()
     {
         if (mCallback != null)
-        {
             mCallback();
-            return true;
-        }
-
-        if (mTarget == null || string.IsNullOrEmpty(mMethodName))
-            return false;
-
-        const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        for (Type type = mTarget.GetType(); type != null; type = type.BaseType)
-        {
-            foreach (MethodInfo method in type.GetMethods(flags))
-            {
-                if (method.Name != mMethodName)
-                    continue;
-                ParameterInfo[] parameters = method.GetParameters();
-                if (parameters.Length > 1)
-                    continue;
-
-                object[] args = new object[parameters.Length];
-                if (parameters.Length == 1)
-                {
-                    Type pt = parameters[0].ParameterType;
-                    if (parameter != null && pt.IsInstanceOfType(parameter))
-                        args[0] = parameter;
-                    else
-                        args[0] = pt.IsValueType ? Activator.CreateInstance(pt) : null;
-                }
-                try
-                {
-                    method.Invoke(mTarget, args);
-                }
-                catch (TargetInvocationException e)
-                {
-                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                }
-                return true;
-            }
-        }
-
-        Debug.LogWarning("EventDelegate: " + mTarget.GetType().Name + " has no method " + mMethodName);
-        return false;
+        else if (mTarget != null)
+            Messages.Send(mTarget, mMethodName, parameter);
     }
 
     /// <summary>Runs every delegate of the list in order (the list may change while it runs).</summary>
     public static void Execute(List<EventDelegate> list)
     {
-        if (list == null)
-            return;
-
         for (int i = 0; i < list.Count; i++)
-        {
-            EventDelegate del = list[i];
-            if (del != null)
-                del.Execute();
-        }
+            list[i].Execute();
     }
 }

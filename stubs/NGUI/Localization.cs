@@ -7,32 +7,21 @@ public static class Localization
 {
     static readonly Dictionary<string, string> mDictionary = new Dictionary<string, string>();
 
-    /// <summary>Replaces the texts with those of asset. Blank lines and lines without '=' are skipped.</summary>
+    /// <summary>Replaces the texts with those of asset. Lines without '=' are skipped.</summary>
     public static void Load(TextAsset asset)
     {
         mDictionary.Clear();
-        if (asset == null)
-            return;
-
-        string[] lines = asset.text.Split('\n');
-        foreach (string raw in lines)
+        foreach (string line in asset.text.Split('\n'))
         {
-            string line = raw.TrimEnd('\r');
             int eq = line.IndexOf('=');
-            if (eq <= 0)
-                continue;
-            string key = line.Substring(0, eq).Trim();
-            if (key.Length == 0)
-                continue;
-            mDictionary[key] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
+            if (eq > 0)
+                mDictionary[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
         }
     }
 
     public static string Get(string key)
     {
         string value;
-        if (key != null && mDictionary.TryGetValue(key, out value))
-            return value;
-        return key;
+        return mDictionary.TryGetValue(key, out value) ? value : key;
     }
 }

@@ -1,23 +1,19 @@
-// Stand-in for NGUI's NGUITools: adding children and widgets, playing a UI sound, activation.
+// Stand-in for NGUI's NGUITools: adding children and widgets, and playing a UI sound.
 using UnityEngine;
 
 public static class NGUITools
 {
     static AudioSource mSource;
 
-    /// <summary>A new active child of parent at its origin, unrotated, scale one, on its layer.</summary>
+    /// <summary>A new active child of parent at its origin, unrotated, scale one.</summary>
     public static GameObject AddChild(GameObject parent)
     {
         GameObject go = new GameObject("GameObject");
-        if (parent != null)
-        {
-            Transform t = go.transform;
-            t.parent = parent.transform;
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
-            t.localScale = Vector3.one;
-            go.layer = parent.layer;
-        }
+        Transform t = go.transform;
+        t.parent = parent.transform;
+        t.localPosition = Vector3.zero;
+        t.localRotation = Quaternion.identity;
+        t.localScale = Vector3.one;
         return go;
     }
 
@@ -30,9 +26,8 @@ public static class NGUITools
         if (depth == int.MaxValue)
         {
             depth = 0;
-            if (go != null)
-                foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>(true))
-                    depth = System.Math.Max(depth, w.depth + 1);
+            foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>(true))
+                depth = System.Math.Max(depth, w.depth + 1);
         }
 
         GameObject child = AddChild(go);
@@ -43,28 +38,17 @@ public static class NGUITools
     }
 
     /// <summary>
-    /// Plays clip once at this volume and pitch on a shared UI audio source (made on first use);
-    /// a missing clip or a silent volume plays nothing and returns null.
+    /// Plays clip once at this pitch on a shared UI audio source (made on first use); a silent
+    /// volume plays nothing.
     /// </summary>
-    public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
+    public static void PlaySound(AudioClip clip, float volume, float pitch)
     {
-        if (clip == null || volume <= 0.01f)
-            return null;
+        if (volume <= 0.01f)
+            return;
 
         if (mSource == null)
-        {
-            GameObject go = new GameObject("NGUI Sound");
-            Object.DontDestroyOnLoad(go);
-            mSource = go.AddComponent<AudioSource>();
-        }
+            mSource = new GameObject("NGUI Sound").AddComponent<AudioSource>();
         mSource.pitch = pitch;
         mSource.PlayOneShot(clip, volume);
-        return mSource;
-    }
-
-    public static void SetActive(GameObject go, bool state)
-    {
-        if (go != null)
-            go.SetActive(state);
     }
 }

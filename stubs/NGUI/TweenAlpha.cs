@@ -1,4 +1,5 @@
-// Stand-in for NGUI's TweenAlpha: tweens the alpha of the widget (or else the panel) on its object.
+// Stand-in for NGUI's TweenAlpha: tweens the alpha of the widget on its object (an object without
+// a widget has nothing drawn to fade: the tween keeps the alpha itself).
 using UnityEngine;
 
 public class TweenAlpha : UITweener
@@ -6,30 +7,21 @@ public class TweenAlpha : UITweener
     public float from = 1f;
     public float to = 1f;
 
-    // Used when the object has neither a widget nor a panel.
-    [SerializeField] float mAlpha = 1f;
+    float mAlpha = 1f;
 
-    public float value
+    float value
     {
         get
         {
             UIWidget widget = GetComponent<UIWidget>();
-            if (widget != null)
-                return widget.alpha;
-            UIPanel panel = GetComponent<UIPanel>();
-            if (panel != null)
-                return panel.alpha;
-            return mAlpha;
+            return widget != null ? widget.alpha : mAlpha;
         }
         set
         {
             UIWidget widget = GetComponent<UIWidget>();
-            UIPanel panel = GetComponent<UIPanel>();
             if (widget != null)
                 widget.alpha = value;
-            else if (panel != null)
-                panel.alpha = value;
-            mAlpha = Mathf.Clamp01(value);
+            mAlpha = value;
         }
     }
 

@@ -7,15 +7,9 @@ public class TweenRotation : UITweener
     public Vector3 from = Vector3.zero;
     public Vector3 to = Vector3.zero;
 
-    public Quaternion value
-    {
-        get { return transform.localRotation; }
-        set { transform.localRotation = value; }
-    }
-
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        value = Quaternion.Euler(new Vector3(
+        transform.localRotation = Quaternion.Euler(new Vector3(
             TurnTowards(from.x, to.x, factor),
             TurnTowards(from.y, to.y, factor),
             TurnTowards(from.z, to.z, factor)));
@@ -36,10 +30,8 @@ public class TweenRotation : UITweener
     public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
     {
         TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
-        comp.from = comp.value.eulerAngles;
+        comp.from = go.transform.localRotation.eulerAngles;
         comp.to = rot.eulerAngles;
-        if (duration <= 0f)
-            comp.Sample(1f, true);
         return comp;
     }
 }

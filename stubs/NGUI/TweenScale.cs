@@ -6,25 +6,17 @@ public class TweenScale : UITweener
     public Vector3 from = Vector3.one;
     public Vector3 to = Vector3.one;
 
-    public Vector3 value
-    {
-        get { return transform.localScale; }
-        set { transform.localScale = value; }
-    }
-
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        value = from + (to - from) * factor;
+        transform.localScale = from + (to - from) * factor;
     }
 
     /// <summary>Tweens go's local scale from its current value to scale over duration seconds.</summary>
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
         TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
-        comp.from = comp.value;
+        comp.from = go.transform.localScale;
         comp.to = scale;
-        if (duration <= 0f)
-            comp.Sample(1f, true);
         return comp;
     }
 }

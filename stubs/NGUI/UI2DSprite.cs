@@ -3,11 +3,5 @@ using UnityEngine;
 
 public class UI2DSprite : UIBasicSprite
 {
-    [SerializeField] Sprite mSprite;
-
-    public Sprite sprite2D
-    {
-        get { return mSprite; }
-        set { mSprite = value; }
-    }
+    public Sprite sprite2D;
 }

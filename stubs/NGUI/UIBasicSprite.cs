@@ -1,6 +1,4 @@
 // Stand-in for NGUI's UIBasicSprite: the base of sprite-like widgets, with its fill type.
-using UnityEngine;
-
 public abstract class UIBasicSprite : UIWidget
 {
     public enum Type
@@ -9,11 +7,5 @@ public abstract class UIBasicSprite : UIWidget
         Sliced,
     }
 
-    [SerializeField] protected Type mType = Type.Simple;
-
-    public Type type
-    {
-        get { return mType; }
-        set { mType = value; }
-    }
+    public Type type = Type.Simple;
 }

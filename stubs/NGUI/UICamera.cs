@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-    /// <summary>A touch (or mouse) taking part in an event.</summary>
+    /// <summary>A touch taking part in an event.</summary>
     public class MouseOrTouch
     {
         public Vector2 pos;
@@ -22,25 +22,12 @@ public class UICamera : MonoBehaviour
     /// <summary>The camera of the first enabled UICamera (null when there is none).</summary>
     public static Camera mainCamera
     {
-        get
-        {
-            foreach (UICamera cam in list)
-            {
-                if (cam != null && cam.enabled)
-                {
-                    Camera c = cam.GetComponent<Camera>();
-                    if (c != null)
-                        return c;
-                }
-            }
-            return null;
-        }
+        get { return list.Count > 0 ? list[0].GetComponent<Camera>() : null; }
     }
 
     void OnEnable()
     {
-        if (!list.Contains(this))
-            list.Add(this);
+        list.Add(this);
     }
 
     void OnDisable()
@@ -49,13 +36,13 @@ public class UICamera : MonoBehaviour
     }
 
     /// <summary>
-    /// Taps the active object of that name (GameObject.Find: a name or an "a/b" path): sends it
-    /// OnClick, as a touch on it would. Refused (false, with the reason logged) when there is no
+    /// Taps the active object of that name: sends it OnClick, with the touch at its place on the
+    /// screen, as a touch on it would. Refused (false, with the reason logged) when there is no
     /// such active object or its collider is disabled.
     /// </summary>
     public static bool Click(string name)
     {
-        GameObject go = string.IsNullOrEmpty(name) ? null : GameObject.Find(name);
+        GameObject go = GameObject.Find(name);
         if (go == null)
         {
             Debug.Log("click " + name + ": no active object of that name");
@@ -68,28 +55,12 @@ public class UICamera : MonoBehaviour
             Debug.Log("click " + name + ": its collider is disabled");
             return false;
         }
-        Collider2D col2D = go.GetComponent<Collider2D>();
-        if (col2D != null && !col2D.enabled)
-        {
-            Debug.Log("click " + name + ": its collider is disabled");
-            return false;
-        }
 
-        Camera cam = mainCamera;
-        MouseOrTouch touch = new MouseOrTouch();
-        touch.pos = cam != null ? (Vector2)cam.WorldToScreenPoint(go.transform.position) : Vector2.zero;
-
-        currentCamera = cam;
-        currentTouch = touch;
-        try
-        {
-            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        }
-        finally
-        {
-            currentTouch = null;
-            currentCamera = null;
-        }
+        currentCamera = mainCamera;
+        currentTouch = new MouseOrTouch { pos = currentCamera.WorldToScreenPoint(go.transform.position) };
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        currentTouch = null;
+        currentCamera = null;
         return true;
     }
 }

@@ -9,50 +9,26 @@ public class UICheckbox : MonoBehaviour
     /// <summary>Shown (alpha 1) while checked, hidden (alpha 0) otherwise.</summary>
     public UIWidget checkSprite;
 
-    /// <summary>functionName is sent to this object (this checkbox's object when not set).</summary>
+    /// <summary>A tap sends functionName to eventReceiver with the new state.</summary>
     public GameObject eventReceiver;
     public string functionName;
 
-    [SerializeField] bool mChecked = true;
-    bool mStarted = false;
-
-    public bool isChecked
-    {
-        get { return mChecked; }
-        set { Set(value, true); }
-    }
+    public bool isChecked { get; private set; }
 
     void Start()
     {
-        mStarted = true;
-        Set(startsChecked, false);
+        Show(startsChecked);
     }
 
     void OnClick()
     {
-        if (enabled)
-            isChecked = !isChecked;
+        Show(!isChecked);
+        eventReceiver.SendMessage(functionName, isChecked, SendMessageOptions.DontRequireReceiver);
     }
 
-    void Set(bool state, bool notify)
+    void Show(bool state)
     {
-        if (!mStarted)
-        {
-            // Before Start the checkbox only takes the state it will start with.
-            startsChecked = state;
-            mChecked = state;
-            return;
-        }
-
-        bool changed = mChecked != state;
-        mChecked = state;
-        if (checkSprite != null)
-            checkSprite.alpha = state ? 1f : 0f;
-
-        if (notify && changed && !string.IsNullOrEmpty(functionName))
-        {
-            GameObject receiver = eventReceiver != null ? eventReceiver : gameObject;
-            receiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
-        }
+        isChecked = state;
+        checkSprite.alpha = state ? 1f : 0f;
     }
 }

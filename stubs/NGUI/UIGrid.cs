@@ -1,19 +1,10 @@
-// Stand-in for NGUI's UIGrid: lays its active children out in a row or a column, sorted by name.
-using System;
+// Stand-in for NGUI's UIGrid: lays its active children out in a column, sorted by name.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement
-    {
-        Horizontal,
-        Vertical,
-    }
-
-    public Arrangement arrangement = Arrangement.Vertical;
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
+    const float CellHeight = 200f;
 
     /// <summary>Set to lay the children out again on the next update.</summary>
     public bool repositionNow = false;
@@ -32,27 +23,16 @@ public class UIGrid : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Places the active children, in name order, one cell apart: left to right (cellWidth) for a
-    /// horizontal grid, top to bottom (cellHeight) for a vertical one. Depth (z) is kept.
-    /// </summary>
-    public void Reposition()
+    /// <summary>Places the active children, in name order, one cell apart from the top down. Depth (z) is kept.</summary>
+    void Reposition()
     {
         List<Transform> children = new List<Transform>();
-        for (int i = 0; i < transform.childCount; i++)
-        {
-            Transform child = transform.GetChild(i);
+        foreach (Transform child in transform)
             if (child.gameObject.activeSelf)
                 children.Add(child);
-        }
         children.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 
         for (int i = 0; i < children.Count; i++)
-        {
-            float z = children[i].localPosition.z;
-            children[i].localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * i, 0f, z)
-                : new Vector3(0f, -cellHeight * i, z);
-        }
+            children[i].localPosition = new Vector3(0f, -CellHeight * i, children[i].localPosition.z);
     }
 }

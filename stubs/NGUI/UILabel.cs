@@ -13,22 +13,17 @@ public class UILabel : UIWidget
     [SerializeField] string mText = string.Empty;
     public Font font;
     public Font trueTypeFont;
-    [SerializeField] int mFontSize = 16;
+    public int fontSize = 16;
     public Effect effectStyle = Effect.None;
     public Color effectColor = Color.black;
-    public Vector2 effectDistance = Vector2.one;
+    public Vector2 effectDistance = new Vector2(1f, 1f);
     public bool applyGradient = false;
     public Color gradientBottom = Color.white;
 
+    /// <summary>Never null, so the host can always print it.</summary>
     public string text
     {
         get { return mText; }
         set { mText = value ?? string.Empty; }
-    }
-
-    public int fontSize
-    {
-        get { return mFontSize; }
-        set { mFontSize = System.Math.Max(value, 1); }
     }
 }

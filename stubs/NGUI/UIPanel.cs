@@ -1,25 +1,12 @@
-// Stand-in for NGUI's UIPanel: groups widgets with a draw depth, an alpha and an optional clip area.
+// Stand-in for NGUI's UIPanel: groups widgets with a draw depth and an optional clip area.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-    [SerializeField] int mDepth = 0;
-    [SerializeField] float mAlpha = 1f;
+    public int depth = 0;
 
     /// <summary>Size of the clipped area; zero on an axis means that axis is not clipped.</summary>
-    public Vector2 clipSize = Vector2.zero;
-
-    public int depth
-    {
-        get { return mDepth; }
-        set { mDepth = value; }
-    }
-
-    public float alpha
-    {
-        get { return mAlpha; }
-        set { mAlpha = Mathf.Clamp01(value); }
-    }
+    public Vector2 clipSize;
 
     /// <summary>The visible size: the clip size on clipped axes, the screen's size otherwise.</summary>
     public Vector2 GetViewSize()

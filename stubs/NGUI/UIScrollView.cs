@@ -3,20 +3,17 @@ using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-    /// <summary>Distance moved per unit of scroll.</summary>
-    public float scrollWheelFactor = 10f;
+    // Distance moved per unit of scroll.
+    const float ScrollFactor = 10f;
 
     /// <summary>
-    /// Moves the content sideways by delta times scrollWheelFactor: a negative delta moves it left,
-    /// showing what lies to the right.
+    /// Moves the content sideways by delta times the scroll factor: a negative delta moves it
+    /// left, showing what lies to the right.
     /// </summary>
     public void Scroll(float delta)
     {
-        if (!enabled || !gameObject.activeInHierarchy)
-            return;
-
         Vector3 pos = transform.localPosition;
-        pos.x += delta * scrollWheelFactor;
+        pos.x += delta * ScrollFactor;
         transform.localPosition = pos;
     }
 }

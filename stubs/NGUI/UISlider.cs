@@ -8,6 +8,6 @@ public class UISlider : MonoBehaviour
     public float value
     {
         get { return mValue; }
-        set { mValue = float.IsNaN(value) ? 0f : Mathf.Clamp01(value); }
+        set { mValue = Mathf.Clamp01(value); }
     }
 }

@@ -3,18 +3,6 @@ using UnityEngine;
 
 public class UISprite : UIBasicSprite
 {
-    [SerializeField] UIAtlas mAtlas;
-    [SerializeField] string mSpriteName = string.Empty;
-
-    public UIAtlas atlas
-    {
-        get { return mAtlas; }
-        set { mAtlas = value; }
-    }
-
-    public string spriteName
-    {
-        get { return mSpriteName; }
-        set { mSpriteName = value ?? string.Empty; }
-    }
+    public UIAtlas atlas;
+    public string spriteName = string.Empty;
 }

@@ -3,18 +3,6 @@ using UnityEngine;
 
 public class UITexture : UIBasicSprite
 {
-    [SerializeField] Material mMaterial;
-    [SerializeField] Texture mTexture;
-
-    public Material material
-    {
-        get { return mMaterial; }
-        set { mMaterial = value; }
-    }
-
-    public Texture mainTexture
-    {
-        get { return mTexture; }
-        set { mTexture = value; }
-    }
+    public Material material;
+    public Texture mainTexture;
 }

@@ -1,6 +1,5 @@
 // Stand-in for NGUI's UITweener: the base of the tweens. It runs with the player loop (Update,
 // Time.deltaTime), eases its factor and, when a one-shot tween ends, calls back.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,22 +10,17 @@ public abstract class UITweener : MonoBehaviour
         Linear,
         EaseIn,
         EaseOut,
-        EaseInOut,
-        BounceIn,
-        BounceOut,
     }
 
     public enum Style
     {
         Once,
-        Loop,
         PingPong,
     }
 
     public Method method = Method.Linear;
     public Style style = Style.Once;
     public float duration = 1f;
-    public float delay = 0f;
 
     /// <summary>On finishing, callWhenFinished is sent to eventReceiver with this tweener.</summary>
     public GameObject eventReceiver;
@@ -35,17 +29,9 @@ public abstract class UITweener : MonoBehaviour
     /// <summary>Run on finishing, after callWhenFinished.</summary>
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
+    // Progress from 0 (start) to 1 (end), before easing; a ping-pong tween runs it back and forth.
     [SerializeField] float mFactor = 0f;
     [SerializeField] float mDirection = 1f;
-    float mDelayLeft = 0f;
-    bool mStarted = false;
-
-    /// <summary>Progress from 0 (start) to 1 (end), before easing.</summary>
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
 
     /// <summary>Replaces the onFinished list with this one call.</summary>
     public void SetOnFinished(EventDelegate.Callback del)
@@ -63,7 +49,6 @@ public abstract class UITweener : MonoBehaviour
         if (comp == null)
             comp = go.AddComponent<T>();
 
-        comp.mStarted = false;
         comp.mFactor = 0f;
         comp.mDirection = 1f;
         comp.style = Style.Once;
@@ -75,37 +60,14 @@ public abstract class UITweener : MonoBehaviour
         return comp;
     }
 
-    void OnEnable()
-    {
-        mStarted = false;
-    }
-
     void Update()
     {
-        float dt = Time.deltaTime;
-
-        if (!mStarted)
-        {
-            mStarted = true;
-            mDelayLeft = delay;
-        }
-        if (mDelayLeft > 0f)
-        {
-            mDelayLeft -= dt;
-            if (mDelayLeft > 0f)
-                return;
-            // The part of this frame left after the delay counts for the tween.
-            dt = -mDelayLeft;
-            mDelayLeft = 0f;
-        }
-
-        float step = duration > 0f ? dt / duration : 1f;
-        mFactor += step * mDirection;
+        mFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
 
         if (style == Style.Once)
         {
             // A tiny tolerance so that whole frames summing to the duration end it on time.
-            if (mFactor >= 1f - 1e-4f || duration <= 0f)
+            if (mFactor >= 1f - 1e-4f)
             {
                 mFactor = 1f;
                 Sample(1f, true);
@@ -113,24 +75,15 @@ public abstract class UITweener : MonoBehaviour
                 return;
             }
         }
-        else if (style == Style.Loop)
+        else if (mFactor > 1f)
         {
-            if (mFactor > 1f)
-                mFactor -= (float)System.Math.Floor(mFactor);
+            mFactor = Mathf.Clamp01(2f - mFactor);
+            mDirection = -1f;
         }
-        else
+        else if (mFactor < 0f)
         {
-            // PingPong: bounce off each end.
-            if (mFactor > 1f)
-            {
-                mFactor = Mathf.Clamp01(2f - mFactor);
-                mDirection = -1f;
-            }
-            else if (mFactor < 0f)
-            {
-                mFactor = Mathf.Clamp01(-mFactor);
-                mDirection = 1f;
-            }
+            mFactor = Mathf.Clamp01(-mFactor);
+            mDirection = 1f;
         }
 
         Sample(mFactor, false);
@@ -155,53 +108,15 @@ public abstract class UITweener : MonoBehaviour
     }
 
     /// <summary>Applies the tween at this factor (0..1), eased by its method.</summary>
-    public void Sample(float factor, bool isFinished)
+    protected void Sample(float factor, bool isFinished)
     {
-        OnUpdate(Ease(method, Mathf.Clamp01(factor)), isFinished);
+        float f = Mathf.Clamp01(factor);
+        if (method == Method.EaseIn)
+            f = f * f;
+        else if (method == Method.EaseOut)
+            f = 1f - (1f - f) * (1f - f);
+        OnUpdate(f, isFinished);
     }
 
     protected abstract void OnUpdate(float factor, bool isFinished);
-
-    static float Ease(Method method, float f)
-    {
-        switch (method)
-        {
-            case Method.EaseIn:
-                return f * f;
-            case Method.EaseOut:
-                return 1f - (1f - f) * (1f - f);
-            case Method.EaseInOut:
-                return f < 0.5f ? 2f * f * f : 1f - 2f * (1f - f) * (1f - f);
-            case Method.BounceIn:
-                return 1f - Bounce(1f - f);
-            case Method.BounceOut:
-                return Bounce(f);
-            default:
-                return f;
-        }
-    }
-
-    /// <summary>
-    /// A falling ball's height as it settles: four arcs of shrinking height, each a parabola
-    /// reaching 1 where the arcs meet.
-    /// </summary>
-    static float Bounce(float f)
-    {
-        // Arc edges at 0, 4/11, 8/11, 10/11 and 1 of the time; each arc's drop is 1 - height.
-        const float k = 121f / 16f;
-        if (f < 4f / 11f)
-            return k * f * f;
-        if (f < 8f / 11f)
-        {
-            f -= 6f / 11f;
-            return k * f * f + 0.75f;
-        }
-        if (f < 10f / 11f)
-        {
-            f -= 9f / 11f;
-            return k * f * f + 0.9375f;
-        }
-        f -= 21f / 22f;
-        return k * f * f + 0.984375f;
-    }
 }

@@ -10,18 +10,13 @@ namespace OnePF
     {
         /// <summary>Error code of a purchase that was not paid.</summary>
         const int BILLING_RESPONSE_RESULT_USER_CANCELED = 1;
-        /// <summary>Error code of a call made before init.</summary>
-        const int BILLING_RESPONSE_RESULT_SERVICE_UNAVAILABLE = 3;
 
         /// <summary>Set by a test: the next purchase is paid (then it resets).</summary>
         internal static bool testPaysNextPurchase;
 
+        // The store's sku of each game sku, for each store.
         static readonly Dictionary<string, Dictionary<string, string>> mSkus = new Dictionary<string, Dictionary<string, string>>();
-        static readonly List<Purchase> mOwned = new List<Purchase>();
-        static Options mOptions;
-        static int mOrders;
 
-        /// <summary>Maps the game's sku to the store's sku for one store.</summary>
         public static void mapSku(string sku, string storeName, string storeSku)
         {
             Dictionary<string, string> store;
@@ -30,35 +25,22 @@ namespace OnePF
             store[sku] = storeSku;
         }
 
-        /// <summary>Binds the billing service; it reports billing supported and, when the options
-        /// ask for it, the inventory of owned purchases.</summary>
+        /// <summary>Binds the billing service, which reports billing supported.</summary>
         public static void init(Options options)
         {
-            mOptions = options ?? new Options();
             Debug.Log("OpenIAB init: billing service bound");
             OpenIABEventManager.RaiseBillingSupported();
-            if (mOptions.checkInventory)
-                OpenIABEventManager.RaiseQueryInventorySucceeded(new Inventory(mOwned));
         }
 
         /// <summary>
-        /// Asks the store to sell sku. Unpaid (the answer on this device): purchaseFailedEvent.
-        /// When a test set testPaysNextPurchase: purchaseSucceededEvent with a Purchase of sku,
-        /// which stays owned until consumed.
+        /// Asks the store (Google Play, the game's store) to sell sku. Unpaid (the answer on this
+        /// device): purchaseFailedEvent. When a test set testPaysNextPurchase:
+        /// purchaseSucceededEvent with a Purchase of sku.
         /// </summary>
-        public static void purchaseProduct(string sku, string developerPayload = "")
+        public static void purchaseProduct(string sku, string developerPayload)
         {
-            if (mOptions == null)
-            {
-                OpenIABEventManager.RaisePurchaseFailed(BILLING_RESPONSE_RESULT_SERVICE_UNAVAILABLE, "billing service not bound: init was not called");
-                return;
-            }
-
-            string store = OpenIAB_Android.STORE_GOOGLE;
-            string storeSku = sku;
             Dictionary<string, string> skus;
-            if (mSkus.TryGetValue(store, out skus) && skus.ContainsKey(sku))
-                storeSku = skus[sku];
+            string storeSku = mSkus.TryGetValue(OpenIAB_Android.STORE_GOOGLE, out skus) && skus.ContainsKey(sku) ? skus[sku] : sku;
 
             if (!testPaysNextPurchase)
             {
@@ -68,28 +50,19 @@ namespace OnePF
             }
 
             testPaysNextPurchase = false;
-            mOrders++;
-            Purchase purchase = new Purchase(sku, "order." + mOrders);
-            mOwned.Add(purchase);
             Debug.Log("OpenIAB purchase " + storeSku + ": paid");
-            OpenIABEventManager.RaisePurchaseSucceeded(purchase);
+            OpenIABEventManager.RaisePurchaseSucceeded(new Purchase(sku));
         }
 
-        /// <summary>Uses up an owned purchase so the product can be bought again.</summary>
+        /// <summary>Uses up a bought purchase so the product can be bought again.</summary>
         public static void consumeProduct(Purchase purchase)
         {
-            if (purchase == null || !mOwned.Remove(purchase))
-            {
-                OpenIABEventManager.RaiseConsumePurchaseFailed("consume: not an owned purchase");
-                return;
-            }
             OpenIABEventManager.RaiseConsumePurchaseSucceeded(purchase);
         }
 
-        /// <summary>Releases the billing service; purchases fail until init is called again.</summary>
+        /// <summary>Releases the billing service; with no store behind it there is nothing to release.</summary>
         public static void unbindService()
         {
-            mOptions = null;
         }
     }
 }

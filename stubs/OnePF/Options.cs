@@ -21,7 +21,7 @@ namespace OnePF
         public int discoveryTimeoutMs;
         public bool checkInventory;
         public OptionsVerifyMode verifyMode;
-        public Dictionary<string, string> storeKeys = new Dictionary<string, string>();
+        public Dictionary<string, string> storeKeys;
         public SearchStrategy storeSearchStrategy;
     }
 }

@@ -3,19 +3,11 @@ namespace OnePF
 {
     public class Purchase
     {
-        public string Sku { get; private set; }
+        public readonly string Sku;
 
-        readonly string mOrderId;
-
-        internal Purchase(string sku, string orderId)
+        internal Purchase(string sku)
         {
             Sku = sku;
-            mOrderId = orderId;
-        }
-
-        public override string ToString()
-        {
-            return "Purchase " + mOrderId + " of " + Sku;
         }
     }
 }

@@ -5,12 +5,6 @@ namespace TMPro
 {
     public class TextMeshPro : MonoBehaviour
     {
-        [SerializeField] string m_text = string.Empty;
-
-        public string text
-        {
-            get { return m_text; }
-            set { m_text = value ?? string.Empty; }
-        }
+        public string text = string.Empty;
     }
 }

@@ -9,17 +9,10 @@ namespace UnityEngine
         public AnimationClip clip;
         double m_playStart = double.NaN;
 
-        /// Starts the clip; false when there is none.
-        public bool Play()
+        /// Starts the clip (nothing plays when there is none).
+        public void Play()
         {
-            if (clip == null) return false;
-            m_playStart = PlayerLoop.time;
-            return true;
-        }
-
-        public void Stop()
-        {
-            m_playStart = double.NaN;
+            if (clip != null) m_playStart = PlayerLoop.time;
         }
 
         /// True while the clip's length has not yet passed since Play.
@@ -27,7 +20,7 @@ namespace UnityEngine
         {
             get
             {
-                if (double.IsNaN(m_playStart) || clip == null || !enabled || !gameObject.activeInHierarchy) return false;
+                if (double.IsNaN(m_playStart) || !enabled || !gameObject.activeInHierarchy) return false;
                 return PlayerLoop.time - m_playStart < clip.length - 1e-6;
             }
         }

@@ -1,13 +1,12 @@
 // Stands in for the Unity engine's asset types, as blank placeholders with a name: Shader
-// (Shader.Find), Material (its shader and main texture), Texture, Texture2D, Font, AudioClip,
-// Sprite and AnimationClip (its length).
+// (Shader.Find), Material (its main texture), Texture, Texture2D, Font, AudioClip (its length),
+// Sprite and AnimationClip (its length). There is no renderer, so no pixels, sizes or shaders are kept.
 using System;
 
 namespace UnityEngine
 {
     public class Shader : Object
     {
-        /// A placeholder shader of that name (there is no renderer).
         public static Shader Find(string name)
         {
             return new Shader { name = name };
@@ -16,27 +15,16 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
         public Texture mainTexture;
 
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-        }
+        public Material(Shader shader) { }
     }
 
-    public class Texture : Object
-    {
-        public int width, height;
-    }
+    public class Texture : Object { }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
+        public Texture2D(int width, int height) { }
     }
 
     public class Font : Object
@@ -54,7 +42,7 @@ namespace UnityEngine
         /// A silent clip of lengthSamples / frequency seconds.
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, length = frequency > 0 ? lengthSamples / (float)frequency : 0f };
+            return new AudioClip { name = name, length = lengthSamples / (float)frequency };
         }
     }
 

@@ -27,18 +27,17 @@ namespace UnityEngine
         /// Plays the clip once beside whatever this source plays.
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
-            if (clip == null) return;
-            m_oneShotEnd = Math.Max(m_oneShotEnd, PlayerLoop.time + clip.length / Math.Max(0.01f, Math.Abs(pitch)));
+            m_oneShotEnd = Math.Max(m_oneShotEnd, PlayerLoop.time + clip.length / pitch);
         }
 
         public bool isPlaying
         {
             get
             {
-                if (!enabled || gameObject == null || !gameObject.activeInHierarchy) return false;
+                if (!enabled || !gameObject.activeInHierarchy) return false;
                 if (PlayerLoop.time < m_oneShotEnd) return true;
-                if (double.IsNaN(m_playStart) || clip == null) return false;
-                return loop || PlayerLoop.time - m_playStart < clip.length / Math.Max(0.01f, Math.Abs(pitch));
+                if (double.IsNaN(m_playStart)) return false;
+                return loop || PlayerLoop.time - m_playStart < clip.length / pitch;
             }
         }
     }

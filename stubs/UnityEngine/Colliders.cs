@@ -6,14 +6,8 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        [SerializeField] bool m_Enabled = true;
+        public bool enabled = true;
         public bool isTrigger;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
     }
 
     public class BoxCollider : Collider { }

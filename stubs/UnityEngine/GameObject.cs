@@ -5,29 +5,25 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+    public enum SendMessageOptions { DontRequireReceiver }
 
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool m_active = true;
-        Transform m_transform;
+        readonly Transform m_transform = new Transform();
 
         public string tag = "Untagged";
-        public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
             this.name = name;
-            m_transform = new Transform();
             m_transform.Attach(this);
             components.Add(m_transform);
             PlayerLoop.objects.Add(this);
         }
 
-        /// Internal constructor for clones: no scene work beyond registration.
+        /// For clones: no scene work beyond registration.
         internal GameObject(string name, bool active) : this(name)
         {
             m_active = active;
@@ -61,31 +57,19 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         // --- components ---
 
         public T AddComponent<T>() where T : Component
         {
-            return (T)AddComponent(typeof(T));
-        }
-
-        public Component AddComponent(Type componentType)
-        {
-            if (componentType == typeof(Transform)) return m_transform;
-            Component c = (Component)Activator.CreateInstance(componentType, true);
-            c.Attach(this);
-            components.Add(c);
+            T c = (T)Attach(typeof(T));
             // A particle system comes with its renderer, as in the engine.
-            if (c is ParticleSystem && GetComponent<ParticleSystemRenderer>() == null) AddComponent<ParticleSystemRenderer>();
+            if (c is ParticleSystem) AddComponent<ParticleSystemRenderer>();
             PlayerLoop.Added(c);
             return c;
         }
 
-        internal Component AttachClone(Type componentType)
+        /// A new component of that type on this object, with no lifecycle calls yet.
+        internal Component Attach(Type componentType)
         {
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.Attach(this);
@@ -119,11 +103,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
-        }
-
         /// This object first, then its children depth first; inactive objects only when asked.
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -143,16 +122,6 @@ namespace UnityEngine
 
         // --- messages ---
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             SendMessage(methodName, null, options);
@@ -162,32 +131,23 @@ namespace UnityEngine
         /// with the value, or without it when the method takes no parameter.
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = false;
-            if (activeInHierarchy)
+            if (!activeInHierarchy) return;
+            foreach (Component c in components.ToArray())
             {
-                foreach (Component c in components.ToArray())
-                {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if (mb == null || mb.destroyed) continue;
-                    if (Messages.Send(mb, methodName, value)) received = true;
-                }
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb != null) Messages.Send(mb, methodName, value);
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
 
         // --- finding ---
 
-        /// An active object by name, or by a path "a/b" (a leading "/" means a root object).
+        /// The first active object of that name, or at a path "a/b" (an object b under an object a).
         public static GameObject Find(string name)
         {
-            if (string.IsNullOrEmpty(name)) return null;
-            bool rootOnly = name.StartsWith("/");
-            string[] parts = name.TrimStart('/').Split('/');
-            foreach (GameObject go in PlayerLoop.objects.ToArray())
+            string[] parts = name.Split('/');
+            foreach (GameObject go in PlayerLoop.objects)
             {
-                if (go.destroyed || go.name != parts[0] || !go.activeInHierarchy) continue;
-                if (rootOnly && go.transform.parent != null) continue;
+                if (go.name != parts[0] || !go.activeInHierarchy) continue;
                 Transform t = go.transform;
                 for (int i = 1; i < parts.Length && t != null; i++) t = t.Find(parts[i]);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
@@ -199,7 +159,7 @@ namespace UnityEngine
         {
             List<GameObject> list = new List<GameObject>();
             foreach (GameObject go in PlayerLoop.objects)
-                if (!go.destroyed && go.tag == tag && go.activeInHierarchy) list.Add(go);
+                if (go.tag == tag && go.activeInHierarchy) list.Add(go);
             return list.ToArray();
         }
     }

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine's MonoBehaviour and coroutines: StartCoroutine (an IEnumerator,
-// or a method by name with one argument), StopCoroutine, StopAllCoroutines, WaitForSeconds,
-// yields of null / any value (one frame) and nested coroutines, plus print.
+// or a method by name with one argument), WaitForSeconds, yields of null / any other value (one
+// frame), plus print.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,20 +21,14 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal bool done;
-        internal double waitUntil = double.NegativeInfinity;
-        internal Coroutine waitFor;
-        // The coroutine that waits for this one; it goes on as soon as this one ends.
-        internal Coroutine waiter;
-        internal int lastStepFrame;
+        double waitUntil = double.NegativeInfinity;
+        int lastStepFrame;
 
-        /// Runs the routine to its next yield and records what it waits for.
+        /// Runs the routine to its next yield and records how long it waits.
         internal void Step()
         {
             lastStepFrame = PlayerLoop.frameCount;
-            waitFor = null;
-            waitUntil = double.NegativeInfinity;
             bool more;
             try { more = routine.MoveNext(); }
             catch (Exception e)
@@ -45,23 +39,16 @@ namespace UnityEngine
             if (!more)
             {
                 Finish();
-                Coroutine w = waiter;
-                if (w != null && !w.done && w.waitFor == this && !w.owner.destroyed) w.Step();
                 return;
             }
-            object y = routine.Current;
-            if (y is WaitForSeconds) waitUntil = PlayerLoop.time + ((WaitForSeconds)y).seconds - 1e-6;
-            else if (y is Coroutine) waitFor = (Coroutine)y;
-            else if (y is IEnumerator) waitFor = owner.StartCoroutine((IEnumerator)y);
-            if (waitFor != null && !waitFor.done) waitFor.waiter = this;
+            WaitForSeconds wait = routine.Current as WaitForSeconds;
+            waitUntil = wait != null ? PlayerLoop.time + wait.seconds - 1e-6 : double.NegativeInfinity;
         }
 
         /// Ready to run again in this frame's coroutine pass.
         internal bool Ready()
         {
-            if (done || lastStepFrame == PlayerLoop.frameCount) return false;
-            if (waitFor != null) return waitFor.done;
-            return PlayerLoop.time >= waitUntil;
+            return !done && lastStepFrame != PlayerLoop.frameCount && PlayerLoop.time >= waitUntil;
         }
 
         internal void Finish()
@@ -78,55 +65,25 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Begin(routine, null);
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started: the game object '" + name + "' is inactive");
+                return null;
+            }
+            Coroutine c = new Coroutine { owner = this, routine = routine };
+            coroutines.Add(c);
+            c.Step();
+            return c;
         }
 
         /// Starts the coroutine method of that name (public or not) with its one argument.
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo m = Messages.Find(GetType(), methodName, value);
-            if (m == null)
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started: no such method on " + GetType().Name);
-                return null;
-            }
-            object[] args = m.GetParameters().Length == 1 ? new object[] { Messages.Arg(m, value) } : null;
-            IEnumerator routine = m.Invoke(this, args) as IEnumerator;
-            return routine == null ? null : Begin(routine, methodName);
+            return StartCoroutine((IEnumerator)m.Invoke(this, new object[] { value }));
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        Coroutine Begin(IEnumerator routine, string methodName)
-        {
-            if (routine == null) return null;
-            if (!gameObject.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
-                return null;
-            }
-            Coroutine c = new Coroutine { owner = this, routine = routine, methodName = methodName };
-            coroutines.Add(c);
-            c.Step();
-            return c;
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in coroutines.ToArray())
-                if (c.methodName == methodName) c.Finish();
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines.ToArray())
-                if (c.routine == routine) c.Finish();
-        }
-
-        public void StopAllCoroutines()
+        internal void StopAllCoroutines()
         {
             foreach (Coroutine c in coroutines.ToArray()) c.Finish();
         }

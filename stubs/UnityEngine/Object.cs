@@ -8,19 +8,14 @@ namespace UnityEngine
     {
         string m_name = string.Empty;
         internal bool destroyed;
-        internal bool keepOnLoad;
 
         public virtual string name
         {
             get { return m_name; }
-            set { m_name = value ?? string.Empty; }
+            set { m_name = value; }
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
+        /// Equal to null once destroyed (lists of objects rely on this too).
         public override bool Equals(object other)
         {
             Object o = other as Object;
@@ -55,14 +50,10 @@ namespace UnityEngine
             return !IsNull(o);
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original);
-        }
-
+        /// Clones a GameObject with its hierarchy (the game instantiates nothing else).
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original);
+            return (T)(Object)Cloner.Clone((GameObject)(Object)original);
         }
 
         public static void Destroy(Object obj)
@@ -73,21 +64,10 @@ namespace UnityEngine
         /// Takes effect at the end of the frame in which `t` seconds have passed.
         public static void Destroy(Object obj, float t)
         {
-            if (IsNull(obj)) return;
-            if (obj is Transform)
-            {
-                Debug.LogError("Destroying the Transform component is not allowed: destroy the GameObject instead");
-                return;
-            }
-            PlayerLoop.ScheduleDestroy(obj, t);
+            if (!IsNull(obj)) PlayerLoop.ScheduleDestroy(obj, t);
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            if (IsNull(target)) return;
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.keepOnLoad = true;
-            else target.keepOnLoad = true;
-        }
+        /// There is one scene and it is never unloaded, so every object already stays.
+        public static void DontDestroyOnLoad(Object target) { }
     }
 }

@@ -1,23 +1,14 @@
 // Stands in for the Unity engine's particle system and renderers: a ParticleSystem emits
-// particles (startColor, startLifetime, up to maxParticles, emissionRate a second) over game time
-// while its object is active; GetParticles / SetParticles read and replace the live particles.
+// particles (startColor, startLifetime, up to maxParticles, ten a second) over game time while its
+// object is active; GetParticles / SetParticles read and replace the live particles.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ParticleSystemRenderMode { Billboard = 0, Stretch = 1, HorizontalBillboard = 2, VerticalBillboard = 3, Mesh = 4 }
+    public enum ParticleSystemRenderMode { Billboard, Mesh }
 
-    public class Renderer : Component
-    {
-        [SerializeField] bool m_Enabled = true;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-    }
+    public class Renderer : Component { }
 
     public class ParticleSystemRenderer : Renderer
     {
@@ -29,14 +20,13 @@ namespace UnityEngine
         public struct Particle
         {
             public Color32 color;
-            public float startLifetime;
             public float remainingLifetime;
         }
 
+        const float EmissionRate = 10f;
         public Color startColor = Color.white;
         public float startLifetime = 5f;
         public int maxParticles = 1000;
-        public float emissionRate = 10f;
         readonly List<Particle> m_particles = new List<Particle>();
         double m_lastUpdate = double.NaN;
         double m_toEmit;
@@ -45,7 +35,7 @@ namespace UnityEngine
         void Simulate()
         {
             double now = PlayerLoop.time;
-            double dt = double.IsNaN(m_lastUpdate) ? 0 : Math.Max(0, now - m_lastUpdate);
+            double dt = double.IsNaN(m_lastUpdate) ? 0 : now - m_lastUpdate;
             m_lastUpdate = now;
             for (int i = m_particles.Count - 1; i >= 0; i--)
             {
@@ -54,12 +44,12 @@ namespace UnityEngine
                 if (p.remainingLifetime <= 0f) m_particles.RemoveAt(i);
                 else m_particles[i] = p;
             }
-            if (gameObject == null || !gameObject.activeInHierarchy) return;
-            m_toEmit += dt * emissionRate;
+            if (!gameObject.activeInHierarchy) return;
+            m_toEmit += dt * EmissionRate;
             while (m_toEmit >= 1 && m_particles.Count < maxParticles)
             {
                 m_toEmit -= 1;
-                m_particles.Add(new Particle { color = startColor, startLifetime = startLifetime, remainingLifetime = startLifetime });
+                m_particles.Add(new Particle { color = startColor, remainingLifetime = startLifetime });
             }
             if (m_particles.Count >= maxParticles) m_toEmit = 0;
         }
@@ -78,7 +68,7 @@ namespace UnityEngine
         {
             Simulate();
             m_particles.Clear();
-            for (int i = 0; i < size && i < particles.Length && i < maxParticles; i++) m_particles.Add(particles[i]);
+            for (int i = 0; i < size; i++) m_particles.Add(particles[i]);
         }
     }
 }

@@ -1,8 +1,7 @@
 // Stands in for the Unity engine's player loop and scene (the stand-in's own API, shared by the host
 // and the tests): Awake/OnEnable on activation, Start before the first Update, Update, coroutines,
-// LateUpdate, end-of-frame and delayed Destroy, OnApplicationQuit, and a Reset between runs.
+// end-of-frame and delayed Destroy, OnApplicationQuit, and a Reset between runs.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -11,7 +10,7 @@ namespace UnityEngine
     public static class PlayerLoop
     {
         /// Seconds per frame.
-        public static float Step = 1f / 30f;
+        internal const float Step = 1f / 30f;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -19,30 +18,24 @@ namespace UnityEngine
         internal static double time;
         internal static int frameCount;
 
-        /// One frame: Start for new behaviours, Update, coroutines, LateUpdate, then the destroys due.
+        /// One frame: Start for new behaviours, Update, coroutines, then the destroys due.
         public static void Frame()
         {
-            Application.isPlaying = true;
             frameCount++;
             time += Step;
-            Time.deltaTime = Step;
 
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
-                if (mb.started || !mb.enableCalled || mb.destroyed) continue;
+                if (mb.started || !mb.enableCalled) continue;
                 mb.started = true;
                 Messages.Call(mb, "Start");
             }
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (mb.started && mb.enableCalled && !mb.destroyed) Messages.Call(mb, "Update");
+                if (mb.started && mb.enableCalled) Messages.Call(mb, "Update");
             foreach (MonoBehaviour mb in behaviours.ToArray())
-            {
-                if (mb.destroyed || mb.coroutines.Count == 0) continue;
                 foreach (Coroutine c in mb.coroutines.ToArray())
-                    if (!mb.destroyed && c.Ready()) c.Step();
-            }
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (mb.started && mb.enableCalled && !mb.destroyed) Messages.Call(mb, "LateUpdate");
+                    if (c.Ready()) c.Step();
+            // Destroys wait for the end of the frame, so no behaviour above was destroyed.
             DestroyDue();
         }
 
@@ -57,14 +50,7 @@ namespace UnityEngine
         public static void Quit()
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (!mb.destroyed) Messages.Call(mb, "OnApplicationQuit");
-        }
-
-        /// OnApplicationPause(paused) to every behaviour.
-        public static void Pause(bool paused)
-        {
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (!mb.destroyed) Messages.Call(mb, "OnApplicationPause", paused);
+                Messages.Call(mb, "OnApplicationQuit");
         }
 
         /// Destroys every object (OnDisable / OnDestroy run) and clears the scene and the clock.
@@ -72,17 +58,13 @@ namespace UnityEngine
         public static void Reset()
         {
             Application.isPlaying = true;
-            pendingDestroys.Clear();
             foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
-            foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed) DestroyNow(go);
+                if (go.transform.parent == null) DestroyNow(go);
             objects.Clear();
             behaviours.Clear();
             pendingDestroys.Clear();
             time = 0;
             frameCount = 0;
-            Time.deltaTime = Step;
             Debug.log.Clear();
         }
 
@@ -103,7 +85,7 @@ namespace UnityEngine
                 mb.awoken = true;
                 Messages.Call(mb, "Awake");
             }
-            if (mb.m_enabled && !mb.enableCalled && !mb.destroyed && mb.gameObject.activeInHierarchy)
+            if (mb.m_enabled && !mb.enableCalled && mb.gameObject.activeInHierarchy)
             {
                 mb.enableCalled = true;
                 Messages.Call(mb, "OnEnable");
@@ -113,11 +95,11 @@ namespace UnityEngine
         /// The object became active in the hierarchy: Awake / OnEnable, parents before children.
         internal static void Activate(GameObject go)
         {
-            if (go.destroyed || !go.activeInHierarchy) return;
+            if (!go.activeInHierarchy) return;
             foreach (Component c in go.components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
-                if (mb != null && !mb.destroyed && go.activeInHierarchy) Wake(mb);
+                if (mb != null && go.activeInHierarchy) Wake(mb);
             }
             foreach (Transform child in go.transform.children.ToArray())
                 if (child.gameObject.activeSelf) Activate(child.gameObject);
@@ -154,7 +136,7 @@ namespace UnityEngine
 
         internal static void ScheduleDestroy(Object obj, float t)
         {
-            pendingDestroys.Add(new KeyValuePair<Object, double>(obj, time + Math.Max(0f, t) - 1e-6));
+            pendingDestroys.Add(new KeyValuePair<Object, double>(obj, time + t - 1e-6));
         }
 
         static void DestroyDue()
@@ -166,14 +148,12 @@ namespace UnityEngine
                 pendingDestroys.RemoveAt(i--);
                 if (p.Key.destroyed) continue;
                 if (p.Key is GameObject) DestroyNow((GameObject)p.Key);
-                else if (p.Key is Component) DestroyNow((Component)p.Key);
-                else p.Key.destroyed = true;
+                else DestroyNow((Component)p.Key);
             }
         }
 
         static void DestroyNow(GameObject go)
         {
-            if (go.destroyed) return;
             if (go.activeInHierarchy) Deactivate(go);
             foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
             foreach (Component c in go.components.ToArray())
@@ -190,7 +170,6 @@ namespace UnityEngine
 
         static void DestroyNow(Component c)
         {
-            if (c.destroyed || c.gameObject == null || c.gameObject.destroyed) return;
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
             {
@@ -213,7 +192,7 @@ namespace UnityEngine
     internal static class Messages
     {
         static readonly Dictionary<(Type, string), MethodInfo[]> cache = new Dictionary<(Type, string), MethodInfo[]>();
-        static readonly Dictionary<(Type, string, int), MethodInfo> messageCache = new Dictionary<(Type, string, int), MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
 
         static MethodInfo[] Candidates(Type type, string name)
         {
@@ -225,7 +204,7 @@ namespace UnityEngine
             {
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (m.Name != name || m.IsGenericMethodDefinition || m.GetParameters().Length > 1) continue;
+                    if (m.Name != name || m.GetParameters().Length > 1) continue;
                     if (list.Exists(x => x.GetBaseDefinition() == m.GetBaseDefinition())) continue;
                     list.Add(m);
                 }
@@ -258,51 +237,38 @@ namespace UnityEngine
             return value;
         }
 
-        /// Calls the method if the behaviour has one; returns whether it had one. A method that
-        /// returns IEnumerator runs as a coroutine.
-        internal static bool Send(MonoBehaviour mb, string name, object value)
+        /// Calls the method of that name if the behaviour has one.
+        internal static void Send(MonoBehaviour mb, string name, object value)
         {
-            return Invoke(mb, Find(mb.GetType(), name, value), value);
+            Invoke(mb, Find(mb.GetType(), name, value), value);
         }
 
-        static bool Invoke(MonoBehaviour mb, MethodInfo m, object value)
+        /// An exception in the method is logged and the caller goes on, as in the engine.
+        static void Invoke(MonoBehaviour mb, MethodInfo m, object value)
         {
-            if (m == null) return false;
+            if (m == null) return;
             object[] args = m.GetParameters().Length == 1 ? new object[] { Arg(m, value) } : null;
             try
             {
-                object result = m.Invoke(mb, args);
-                if (result is IEnumerator && !mb.destroyed) mb.StartCoroutine((IEnumerator)result);
+                m.Invoke(mb, args);
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogException(e.InnerException ?? e);
+                Debug.LogException(e.InnerException);
             }
-            return true;
-        }
-
-        static MethodInfo Message(Type type, string name, int parameters)
-        {
-            var key = (type, name, parameters);
-            MethodInfo m;
-            if (!messageCache.TryGetValue(key, out m))
-            {
-                m = Array.Find(Candidates(type, name), x => x.GetParameters().Length == parameters);
-                messageCache[key] = m;
-            }
-            return m;
         }
 
         /// An engine message: the method of that name taking no parameter.
         internal static void Call(MonoBehaviour mb, string name)
         {
-            Invoke(mb, Message(mb.GetType(), name, 0), null);
-        }
-
-        /// An engine message with its one argument (OnApplicationPause).
-        internal static void Call(MonoBehaviour mb, string name, object value)
-        {
-            Invoke(mb, Message(mb.GetType(), name, 1), value);
+            var key = (mb.GetType(), name);
+            MethodInfo m;
+            if (!messageCache.TryGetValue(key, out m))
+            {
+                m = Array.Find(Candidates(key.Item1, name), x => x.GetParameters().Length == 0);
+                messageCache[key] = m;
+            }
+            Invoke(mb, m, null);
         }
     }
 }

@@ -28,11 +28,10 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static void SetFloat(string key, float value) { Values[key] = value; }
-        public static void SetString(string key, string value) { Values[key] = value ?? string.Empty; }
+        public static void SetString(string key, string value) { Values[key] = value; }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static string GetString(string key) { return GetString(key, string.Empty); }
 
         /// A key stored as another type reads as the default, as in the engine.
         public static int GetInt(string key, int defaultValue)
@@ -47,10 +46,10 @@ namespace UnityEngine
             return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
         }
 
-        public static string GetString(string key, string defaultValue)
+        public static string GetString(string key)
         {
             object v;
-            return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
+            return Values.TryGetValue(key, out v) && v is string ? (string)v : string.Empty;
         }
 
         /// Clears every value in memory (the file changes at the next Save).
@@ -71,15 +70,8 @@ namespace UnityEngine
                     : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
                 sb.Append(type).Append(' ').Append(Escape(kv.Key)).Append(' ').Append(Escape(text)).Append('\n');
             }
-            try
-            {
-                Directory.CreateDirectory(Application.persistentDataPath);
-                File.WriteAllText(FilePath, sb.ToString());
-            }
-            catch (Exception e)
-            {
-                Debug.LogError("PlayerPrefs could not be saved to " + FilePath + ": " + e.Message);
-            }
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(FilePath, sb.ToString());
         }
 
         static void Load()
@@ -90,22 +82,11 @@ namespace UnityEngine
             foreach (string line in File.ReadAllLines(FilePath))
             {
                 string[] parts = line.Split(' ');
-                if (parts.Length != 3 || parts[0].Length != 1) continue;
+                if (parts.Length != 3) continue;
                 string key = Unescape(parts[1]), text = Unescape(parts[2]);
-                switch (parts[0][0])
-                {
-                    case 'i':
-                        int i;
-                        if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) values[key] = i;
-                        break;
-                    case 'f':
-                        float f;
-                        if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) values[key] = f;
-                        break;
-                    case 's':
-                        values[key] = text;
-                        break;
-                }
+                if (parts[0] == "i") values[key] = int.Parse(text, CultureInfo.InvariantCulture);
+                else if (parts[0] == "f") values[key] = float.Parse(text, CultureInfo.InvariantCulture);
+                else values[key] = text;
             }
         }
 

@@ -1,7 +1,6 @@
 // Stands in for the Unity engine's Resources folder and TextAsset: Resources.Load reads
 // `<program dir>/Resources/<path>.bytes` or `.txt` as a TextAsset (missing: null).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -9,60 +8,29 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        readonly byte[] m_bytes;
-
-        public TextAsset(string text)
-        {
-            m_bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
-        }
+        public readonly byte[] bytes;
 
         internal TextAsset(string name, byte[] bytes)
         {
             this.name = name;
-            m_bytes = bytes;
+            this.bytes = bytes;
         }
 
-        public byte[] bytes { get { return (byte[])m_bytes.Clone(); } }
-
-        /// The bytes as UTF-8 text (a byte-order mark is dropped).
-        public string text
-        {
-            get
-            {
-                int skip = m_bytes.Length >= 3 && m_bytes[0] == 0xEF && m_bytes[1] == 0xBB && m_bytes[2] == 0xBF ? 3 : 0;
-                return Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
-            }
-        }
-
-        public override string ToString() { return text; }
+        /// The bytes as UTF-8 text.
+        public string text { get { return Encoding.UTF8.GetString(bytes); } }
     }
 
     public static class Resources
     {
         static readonly string[] textExtensions = { ".bytes", ".txt" };
-        static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-        static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
+        /// The game loads only text assets.
         public static Object Load(string path, Type systemTypeInstance)
         {
-            if (string.IsNullOrEmpty(path) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
             foreach (string ext in textExtensions)
             {
-                string file = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar) + ext);
-                if (!File.Exists(file)) continue;
-                Object asset;
-                if (!loaded.TryGetValue(file, out asset) || asset == null)
-                {
-                    asset = new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file));
-                    loaded[file] = asset;
-                }
-                return asset;
+                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
+                if (File.Exists(file)) return new TextAsset(path, File.ReadAllBytes(file));
             }
             return null;
         }

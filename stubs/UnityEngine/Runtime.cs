@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static string m_persistentDataPath;
 
-        /// True once the player loop has been used (host or tests).
+        /// True once the player loop has been reset for a run (host or tests).
         public static bool isPlaying { get; internal set; }
 
         /// `~/.local/share/Program`, or the PROGRAM_DATA environment variable; host and tests may set it
@@ -46,11 +46,9 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static bool autorotateToPortrait = true;
-        public static bool autorotateToPortraitUpsideDown = true;
-        public static bool autorotateToLandscapeLeft = true;
-        public static bool autorotateToLandscapeRight = true;
-        public static int sleepTimeout = -2;
+        // The device's settings the game makes; there is no device to apply them to.
+        public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight;
+        public static int sleepTimeout;
         public static int width = 1280;
         public static int height = 720;
     }
@@ -59,11 +57,8 @@ namespace UnityEngine
     {
         static readonly Stopwatch clock = Stopwatch.StartNew();
 
-        /// Seconds of the last frame (the player loop's step).
-        public static float deltaTime { get; internal set; } = PlayerLoop.Step;
-
-        /// Game time: seconds of all frames run since the last reset.
-        public static float time { get { return (float)PlayerLoop.time; } }
+        /// Seconds of a frame: the player loop's fixed step.
+        public static float deltaTime { get { return PlayerLoop.Step; } }
 
         /// Real seconds since the program started.
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
@@ -78,29 +73,21 @@ namespace UnityEngine
             rng = new System.Random(seed);
         }
 
-        /// A whole number from min up to but not including max (min when max <= min).
+        /// A whole number from min up to but not including max.
         public static int Range(int min, int max)
         {
-            return max <= min ? min : rng.Next(min, max);
+            return rng.Next(min, max);
         }
 
         /// A number from min to max, both included.
         public static float Range(float min, float max)
         {
-            return min + (max - min) * value;
-        }
-
-        /// A number from 0 to 1, both included.
-        public static float value
-        {
-            get { return (float)(rng.Next(0, 0x1000001) / (double)0x1000000); }
+            return min + (max - min) * (float)(rng.Next(0, 0x1000001) / (double)0x1000000);
         }
     }
 
     public static class Debug
     {
-        /// Tests may silence the console.
-        internal static bool quiet;
         /// The messages logged since the last PlayerLoop.Reset (the latest 1000).
         internal static readonly List<string> log = new List<string>();
 
@@ -108,7 +95,7 @@ namespace UnityEngine
         {
             log.Add(text);
             if (log.Count > 1000) log.RemoveAt(0);
-            if (!quiet) Console.WriteLine(text);
+            Console.WriteLine(text);
         }
 
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
