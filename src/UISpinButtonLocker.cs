@@ -35,10 +35,6 @@ public class UISpinButtonLocker : MonoBehaviour
     {
         if (lock_on_auto_spins)
             is_locked_auto_spins = autoSpin;
-
-        // Switched off while the reels rest, no stop event follows to unlock the widgets.
-        if (!autoSpin && !UISlotController.isPlaying)
-            Unlock();
     }
 
     void Lock()

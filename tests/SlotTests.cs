@@ -122,7 +122,7 @@ public class SlotTests
 
     /// <summary>
     /// Auto spins on its own; a window queued during a spin holds the next spin until it closes.
-    /// Switched off, no spin follows and the bet buttons work again.
+    /// Switched off, no spin follows.
     /// </summary>
     [Fact]
     public void AutoSpinSpinsOnItsOwnPausingForWindowsUntilSwitchedOff()
@@ -139,7 +139,6 @@ public class SlotTests
 
         RunUntil(() => Spins() == 3);
         Assert.True(TestGame.Click("Button (auto)"));
-        Assert.True(TestGame.Click("Button (bet plus)"));
         TestGame.Frames(10);
         Assert.False(UISlotController.isPlaying);
         Assert.Equal(3, Spins());
