@@ -11,13 +11,7 @@ public class UICachedAtlasDownloader : MonoBehaviour
 
     public void Download()
     {
-        UISprite sprite = GetComponent<UISprite>();
-        if (sprite == null || sprite.atlas == null)
-        {
-            return;
-        }
-
-        atlas = sprite.atlas;
+        atlas = GetComponent<UISprite>().atlas;
         if (atlas.spriteMaterial != null && atlas.spriteMaterial.mainTexture != null)
         {
             return;

@@ -86,8 +86,6 @@ public class UISpinButton : MonoBehaviour
 
     void UpdateLabel()
     {
-        if (label == null) return;
-
         if (auto_button)
             label.text = AutoMode ? "AUTO: ON" : "AUTO: OFF";
         else
