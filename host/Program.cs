@@ -1,6 +1,6 @@
 // The host: does the engine's part for a run of the game. It loads the boot scene, runs the player
 // loop, delivers taps and prints the screen as text (the renderer's stand-in). Commands on standard
-// input, one a line: click NAME, wait SECONDS, screen, quit.
+// input, one a line: click NAME, back, wait SECONDS, screen, quit.
 using System;
 using System.Globalization;
 using System.Text;
@@ -31,6 +31,10 @@ static class Program
                     if (UICamera.Click(argument))
                         PlayerLoop.Frame();
                     break;
+                case "back":
+                    Input.Press(KeyCode.Escape);
+                    PlayerLoop.Frame();
+                    break;
                 case "wait":
                     float seconds;
                     if (float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
@@ -45,7 +49,7 @@ static class Program
                     PlayerLoop.Quit();
                     return;
                 default:
-                    Console.WriteLine("unknown command: " + command + " (click NAME, wait SECONDS, screen, quit)");
+                    Console.WriteLine("unknown command: " + command + " (click NAME, back, wait SECONDS, screen, quit)");
                     break;
             }
         }

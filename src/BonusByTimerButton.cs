@@ -64,11 +64,6 @@ public class BonusByTimerButton : MonoBehaviour
 
     void OnClick()
     {
-        if (TimerManager.TimeLeft(ETimer.bonus) > TimeSpan.Zero)
-        {
-            return;
-        }
-
         int counter = Math.Max(1, PlayerPrefs.GetInt(KEY_BONUS_COUNTER, 0));
         PlayerPrefs.SetInt(KEY_BONUS_COUNTER, counter == 3 ? 1 : counter + 1);
         // Saves the counter too, and restarts the timer, which disables the button on its tick.

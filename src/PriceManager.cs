@@ -48,17 +48,11 @@ public class PriceManager
 
 	/// <summary>
 	/// Credits a paid SKU: coins and crystals with their bonus percent and the wheel's, a booster's
-	/// period started anew, or extra marks. An SKU not in the list credits nothing.
+	/// period started anew, or extra marks.
 	/// </summary>
 	public void BuyProccess(string sku)
 	{
-		Price item;
-		if (!price.TryGetValue(sku, out item))
-		{
-			Debug.Log("BuyProccess: unknown sku " + sku);
-			return;
-		}
-
+		Price item = price[sku];
 		switch (item.type)
 		{
 			case Price.EPriceType.coins:

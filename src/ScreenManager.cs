@@ -10,12 +10,6 @@ public class ScreenManager
     public static void load_screen(EScreen screen)
     {
         GameObject prefab = ResourcesManager.instance.LoadPrefab(screen.ToString());
-        if (prefab == null)
-        {
-            Debug.Log("ScreenManager: no screen " + screen);
-            return;
-        }
-
         if (current_screen != null)
             Object.Destroy(current_screen);
 
@@ -27,8 +21,6 @@ public class ScreenManager
         current_screen = obj;
 
         // The slot starts only once its screen hangs in the scene.
-        UISlotController slot = obj.GetComponentInChildren<UISlotController>();
-        if (slot != null)
-            slot.OnStart();
+        obj.GetComponentInChildren<UISlotController>().OnStart();
     }
 }

@@ -27,10 +27,7 @@ public class TimerManager : MonoBehaviour
             TimerStart(timer);
         }
 
-        if (owner.GetComponent<TimerManager>() == null)
-        {
-            owner.AddComponent<TimerManager>();
-        }
+        owner.AddComponent<TimerManager>();
     }
 
     /// <summary>

@@ -89,13 +89,9 @@ public static partial class Views
         Label(window, "Label (title)", "EXTRA MARKS");
         Button(window, "Button (close extra shop)", wnd, "hide");
 
-        // The price labels are in the order of Window_ExtraShop.GetIndexByProduct: bonus, wild,
-        // scatter.
-        UILabel[] priceLabels = new UILabel[3];
-        wnd.labelBonusCount = ExtraMark(window, wnd, "bonus", prices, out priceLabels[0]);
-        wnd.labelWildCount = ExtraMark(window, wnd, "wild", prices, out priceLabels[1]);
-        wnd.labelScatterCount = ExtraMark(window, wnd, "scatter", prices, out priceLabels[2]);
-        SetSerialized(wnd, "m_Prices", priceLabels);
+        wnd.labelBonusCount = ExtraMark(window, wnd, "bonus", prices);
+        wnd.labelWildCount = ExtraMark(window, wnd, "wild", prices);
+        wnd.labelScatterCount = ExtraMark(window, wnd, "scatter", prices);
         return wnd.gameObject;
     }
 
@@ -146,12 +142,12 @@ public static partial class Views
     /// <summary>
     /// One extra mark's count owned, price and buy button ("Button (buy wild)" -> buy_wild).
     /// </summary>
-    static UILabel ExtraMark(GameObject window, Window_ExtraShop wnd, string sku, PriceManager prices, out UILabel labelPrice)
+    static UILabel ExtraMark(GameObject window, Window_ExtraShop wnd, string sku, PriceManager prices)
     {
         Price price = prices.price[sku];
         GameObject group = Child(window, "Extra " + sku);
         UILabel labelCount = Label(group, "Label (" + sku + " owned)", string.Empty);
-        labelPrice = Label(group, "Label (" + sku + " price)", prices.sufix + price.cost);
+        Label(group, "Label (" + sku + " price)", prices.sufix + price.cost);
         UIButton button = Button(group, "Button (buy " + sku + ")", wnd, "buy_" + sku);
         Label(button.gameObject, "Label", "+" + price.count + " " + sku.ToUpperInvariant());
         return labelCount;

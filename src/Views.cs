@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 /// <summary>
 /// The prefabs, built in code in their plainest working form. Each prefab is the static method of
@@ -33,15 +32,7 @@ public static partial class Views
             return null;
         }
 
-        try
-        {
-            prefab = (GameObject)method.Invoke(null, null);
-        }
-        catch (TargetInvocationException e)
-        {
-            Debug.Log("Views: building " + name + " failed: " + e.InnerException);
-            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-        }
+        prefab = (GameObject)method.Invoke(null, null);
         prefabs[name] = prefab;
         return prefab;
     }

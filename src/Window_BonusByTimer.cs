@@ -12,7 +12,7 @@ public class Window_BonusByTimer : WindowBase
 
     public override void Init(object init_params)
     {
-        labelBonus.text = (init_params ?? World.player.get_bonus_coins()).ToString();
+        labelBonus.text = init_params.ToString();
     }
 
     internal override bool CanShowBanner()

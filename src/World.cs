@@ -42,6 +42,13 @@ public class World : MonoBehaviour
         player.init(OnPlayerInited);
     }
 
+    private void Update()
+    {
+        // The phone's back key reaches the engine as Escape.
+        if (Input.GetKeyDown(KeyCode.Escape))
+            WindowManager.press_back();
+    }
+
     public void Printf(string s)
     {
         print(s);

@@ -249,7 +249,7 @@ public class SlotTests
     }
 
     [Fact]
-    public void SpinAboveTheCoinsIsRefusedAndOpensOutOfCoins()
+    public void SpinAboveTheCoinsIsRefusedAndOutOfCoinsOpensTheCoinShop()
     {
         TestGame.Boot();
         Player player = World.player;
@@ -260,5 +260,9 @@ public class SlotTests
         Assert.False(UISlotController.isPlaying);
         Assert.Equal(1, player.get_monets(), 3);
         Assert.True(WindowManager.contais_window(EGameWindow.wnd_out_of_coins));
+        TestGame.Frames(0.5f);
+        Assert.True(TestGame.Click("Button (out of coins buy)"));
+        TestGame.Frames(0.5f);
+        Assert.Equal(EGameWindow.wnd_add_found, WindowManager.current_window.window_name);
     }
 }

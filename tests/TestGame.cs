@@ -54,6 +54,13 @@ static class TestGame
         return done;
     }
 
+    /// <summary>Presses the phone's back key, then runs the frame that reads it.</summary>
+    public static void Back()
+    {
+        Input.Press(KeyCode.Escape);
+        PlayerLoop.Frame();
+    }
+
     public static string Text(string name)
     {
         return GameObject.Find(name).GetComponent<UILabel>().text;

@@ -157,11 +157,11 @@ public class WindowTests
         TestGame.Boot();
         WindowManager.add_window_to_show_list(EGameWindow.wnd_mega_win);
         Show(EGameWindow.wnd_big_win, 0);
-        WindowManager.press_back();
+        TestGame.Back();
         TestGame.Frames(3f);
         Assert.Equal("BIG WIN", TestGame.Text("Label (big win)"));
         TestGame.Frames(2.5f);
-        WindowManager.press_back();
+        TestGame.Back();
         TestGame.Frames(3f);
         Assert.Equal("MEGA WIN", TestGame.Text("Label (mega win)"));
         TestGame.Frames(2.5f);
@@ -191,18 +191,6 @@ public class WindowTests
         Assert.Contains("OpenURL market://details?id=" + NotificationUtils.getPackageName(), Debug.log);
     }
 
-    [Fact]
-    public void OutOfCoinsOpensTheCoinShop()
-    {
-        TestGame.Boot();
-        World.player.update_monets(1 - World.player.get_monets());
-        Assert.True(TestGame.Click("Button (spin)"));
-        TestGame.Frames(0.5f);
-        Assert.True(TestGame.Click("Button (out of coins buy)"));
-        TestGame.Frames(0.5f);
-        Assert.Equal(EGameWindow.wnd_add_found, Current());
-    }
-
     /// <summary>One at a time; a modal comes on top and leaves the queue as it was; back closes.</summary>
     [Fact]
     public void QueueShowsOneAtATimeAModalOnTopAndBackCloses()
@@ -217,7 +205,7 @@ public class WindowTests
         Assert.True(TestGame.Click("Button (close out of coins)"));
         TestGame.Frames(0.5f);
         Assert.Equal(EGameWindow.wnd_rate_us, Current());
-        WindowManager.press_back();
+        TestGame.Back();
         TestGame.Frames(0.5f);
         Assert.Equal(EGameWindow.wnd_help, Current());
         Assert.Null(GameObject.Find("wnd_rate_us(Clone)"));

@@ -65,6 +65,7 @@ namespace UnityEngine
             pendingDestroys.Clear();
             time = 0;
             frameCount = 0;
+            Input.downFrame = 0;
             Debug.log.Clear();
         }
 

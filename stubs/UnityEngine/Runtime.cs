@@ -1,8 +1,8 @@
 // Stands in for the Unity engine's runtime services: Application (isPlaying, data paths, OpenURL),
-// Screen (auto-rotation flags, sleep timeout, size), Time, Random and Debug (the console log).
+// Screen (auto-rotation flags, sleep timeout, size), Time, Input (the back key), Random and Debug (the
+// console log).
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 
 namespace UnityEngine
@@ -55,13 +55,33 @@ namespace UnityEngine
 
     public static class Time
     {
-        static readonly Stopwatch clock = Stopwatch.StartNew();
-
         /// Seconds of a frame: the player loop's fixed step.
         public static float deltaTime { get { return PlayerLoop.Step; } }
 
-        /// Real seconds since the program started.
-        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
+        /// The player loop's seconds since the scene started, counted as deltaTime counts them.
+        public static float realtimeSinceStartup { get { return (float)PlayerLoop.time; } }
+    }
+
+    /// The keys the game reads: Android's back key reaches the engine as Escape.
+    public enum KeyCode { Escape }
+
+    public static class Input
+    {
+        static KeyCode pressed;
+        internal static int downFrame;
+
+        /// Presses the key (the device's part, as UICamera.Click is for taps): it is down for the
+        /// next frame.
+        public static void Press(KeyCode key)
+        {
+            pressed = key;
+            downFrame = PlayerLoop.frameCount + 1;
+        }
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return key == pressed && downFrame == PlayerLoop.frameCount;
+        }
     }
 
     public static class Random
