@@ -127,10 +127,14 @@ public class BoxGameController : MonoBehaviour
             boxes[i].texture_close_box.material = null;
         }
 
-        // Throws if OnDestroy runs before both textures have loaded.
-        ResourcesDownloader.Unload(opened_material.mainTexture.name, EResourceType.texture);
-        ResourcesDownloader.Unload(closed_material.mainTexture.name, EResourceType.texture);
+        // A texture that has not loaded yet has nothing to unload.
+        if (opened_material.mainTexture != null)
+            ResourcesDownloader.Unload(opened_material.mainTexture.name, EResourceType.texture);
+        if (closed_material.mainTexture != null)
+            ResourcesDownloader.Unload(closed_material.mainTexture.name, EResourceType.texture);
 
+        Destroy(opened_material);
+        Destroy(closed_material);
         opened_material = null;
         closed_material = null;
     }

@@ -35,6 +35,10 @@ public class BoxItemController : MonoBehaviour
     [Obfuscation(Exclude = true)]
     private void OnClick()
     {
+        // Every box is locked at the tap, so no other box opens while this one's animation plays.
+        for (int i = 0; i < parent_controller.boxes.Length; i++)
+            parent_controller.boxes[i].box_collider.enabled = false;
+
         ActiveAnimation anim = ActiveAnimation.Play(texture_close_box.GetComponent<Animation>(), AnimationOrTween.Direction.Forward);
         anim.eventReceiver = this.gameObject;
         anim.callWhenFinished = "AfterShowAnim";

@@ -68,7 +68,7 @@ public class DestroyAdative : MonoBehaviour
 	}	
 	void startGreen()
 	{
-		GetComponent<ParticleSystem>().startColor=new Color(1f,1f,0.050980393f); 	
+		GetComponent<ParticleSystem>().startColor=new Color(0.050980393f,1f,0.050980393f); 	
 	}
 	void startYellow()
 	{

@@ -154,11 +154,10 @@ public class GameData
 
 	public static float bet_by_num_and_levelup (int num, int level)
 	{
-		// num is clamped to the last step, and the result is num times that step, not a multiple
-		// of min_bet.
+		// num is clamped to the last step: step 3 at level 4 is 4 times min_bet, 4.
 		if (num > (m_bet_steps.Length-1))
 			num = m_bet_steps.Length-1;
-		return num * m_bet_steps[num] * 1.0f;
+		return min_bet(level) * m_bet_steps[num] * 1.0f;
 	}
 
 	public static float next_bet (float bet, int level)

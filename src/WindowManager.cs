@@ -41,8 +41,8 @@ public class WindowData
     }
 
     /// <summary>
-    /// Any failure here is swallowed, leaving windowBase and transform unset; callers that read
-    /// transform afterwards then fail.
+    /// Any failure here is logged and leaves transform unset, which tells the callers that the
+    /// window did not show.
     /// </summary>
     public void show()
     {
@@ -71,8 +71,9 @@ public class WindowData
 
             transform = obj.transform;
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
         }
     }
 
@@ -106,12 +107,14 @@ public class WindowManager
         // A modal window bypasses the queue and replaces any earlier modal reference.
         modal_window = new WindowData { window_name = _window_name, init_vars = _init_vars, m_CloseEvent = close_evnt, isModal = true };
         modal_window.show();
+        // A modal that could not be shown has nothing to raise.
+        if (modal_window.transform == null)
+            return;
 
-        // Moves the parent to the new front depth as well, so the modal stays above queued
-        // windows.
-        Vector3 v = modal_window.transform.parent.localPosition;
+        // Raised to the new front depth, so the modal stays above queued windows.
+        Vector3 v = modal_window.transform.localPosition;
         v.z = GetDept();
-        modal_window.transform.parent.localPosition = v;
+        modal_window.transform.localPosition = v;
     }
 
     /// <summary>
@@ -201,6 +204,13 @@ public class WindowManager
         {
             current_window = windowsList[0];
             current_window.show();
+            // A window that could not be shown leaves the queue, so the next one shows.
+            if (current_window != null && current_window.transform == null)
+            {
+                windowsList.Remove(current_window);
+                current_window = null;
+                show_next_window();
+            }
         }
         else
         {

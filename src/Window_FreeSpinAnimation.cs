@@ -87,12 +87,14 @@ public class Window_FreeSpinAnimation : WindowBase
         Vector3 startPos = transform.InverseTransformPoint(sprite.transform.position);
         Vector3 finishPos = GetFinishPosition1(index, total);
 
-        GameObject clone = NGUITools.AddChild(gameObject);
-        // The clone is set one unit back in z from the source symbol.
+        GameObject clone = NGUITools.AddChild(gameObject, sprite.gameObject);
+        // The clone is set one unit back in z from the source symbol, then moves to its place in
+        // the row before ScaleToMinimum.
         startPos.z += 1f;
         clone.transform.localPosition =startPos;
 
        TweenAlpha.Begin(clone.gameObject, 0.2f, 1f);
+        TweenPosition.Begin(clone.gameObject, 0.3f, finishPos);
 
         sprites.Add(clone);
     }

@@ -30,6 +30,8 @@ public class StartTests
         Assert.True(TestGame.Click("Button (bet plus)"));
         Assert.Equal("0.5", TestGame.Text("Label (bet)"));
         Assert.Equal("4.5", TestGame.Text("Label (bet total)"));
+        // The table's step 3 at level 4 is 4 times that level's min bet of 1.
+        Assert.Equal(4f, GameData.bet_by_num_and_levelup(3, 4));
 
         TestGame.Click("Button (bet max)");
         Assert.Equal("5", TestGame.Text("Label (bet)"));

@@ -93,6 +93,13 @@ public class WindowTests
     {
         TestGame.Boot();
         Show(EGameWindow.wnd_free_spin_animation, scatters);
+        // Each mark's clone, with its sprite, has moved to its place in a row 170 apart.
+        UIBarabanSprite[] clones = WindowManager.current_window.transform.gameObject.GetComponentsInChildren<UIBarabanSprite>(true);
+        for (int i = 0; i < scatters; i++)
+        {
+            Assert.Equal(UISlotController.instance.barabans[i].GetSpritesResult()[1].spriteName, clones[i].spriteName);
+            Assert.Equal(170 * (i - (scatters - 1) / 2f), clones[i].transform.localPosition.x, 2);
+        }
         TestGame.Frames(2f);
         Assert.Equal(spins, World.player.get_free_spins_count());
     }
@@ -118,7 +125,8 @@ public class WindowTests
 
         SpinUntil(EGameWindow.wnd_bonus_game_box);
         coins = player.get_monets();
-        Assert.True(TestGame.Click("Box 3"));
+        // A second tap while the first box opens is refused.
+        Assert.True(UICamera.Click("Box 3"));
         Assert.False(TestGame.Click("Box 1"));
         float prize = player.get_monets() - coins;
         Assert.Equal("+ " + prize, TestGame.Text("Label (prize 3)"));
@@ -191,17 +199,23 @@ public class WindowTests
         Assert.Contains("OpenURL market://details?id=" + NotificationUtils.getPackageName(), Debug.log);
     }
 
-    /// <summary>One at a time; a modal comes on top and leaves the queue as it was; back closes.</summary>
+    /// <summary>
+    /// One at a time; a modal comes on top and leaves the queue as it was; back closes; a window
+    /// that can't show (no prefab here) is passed over.
+    /// </summary>
     [Fact]
     public void QueueShowsOneAtATimeAModalOnTopAndBackCloses()
     {
         TestGame.Boot();
         WindowManager.add_window_to_show_list(EGameWindow.wnd_help);
+        WindowManager.add_window_to_show_list(EGameWindow.wnd_extra_marks_present);
         Show(EGameWindow.wnd_rate_us, 0);
         Assert.Null(GameObject.Find("wnd_help(Clone)"));
+        WindowManager.show_modal_window(EGameWindow.wnd_extra_marks_present);
         WindowManager.show_modal_window(EGameWindow.wnd_out_of_coins);
         TestGame.Frames(0.5f);
         Assert.True(WindowManager.modal_window.transform.localPosition.z < WindowManager.current_window.transform.localPosition.z);
+        Assert.Equal(0f, GameObject.Find("Anchor").transform.localPosition.z);
         Assert.True(TestGame.Click("Button (close out of coins)"));
         TestGame.Frames(0.5f);
         Assert.Equal(EGameWindow.wnd_rate_us, Current());

@@ -8,7 +8,17 @@ public static class NGUITools
     /// <summary>A new active child of parent at its origin, unrotated, scale one.</summary>
     public static GameObject AddChild(GameObject parent)
     {
-        GameObject go = new GameObject("GameObject");
+        return Place(new GameObject("GameObject"), parent);
+    }
+
+    /// <summary>A clone of prefab as a child of parent at its origin, unrotated, scale one.</summary>
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        return Place(Object.Instantiate(prefab), parent);
+    }
+
+    static GameObject Place(GameObject go, GameObject parent)
+    {
         Transform t = go.transform;
         t.parent = parent.transform;
         t.localPosition = Vector3.zero;

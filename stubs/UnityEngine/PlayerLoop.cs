@@ -149,7 +149,8 @@ namespace UnityEngine
                 pendingDestroys.RemoveAt(i--);
                 if (p.Key.destroyed) continue;
                 if (p.Key is GameObject) DestroyNow((GameObject)p.Key);
-                else DestroyNow((Component)p.Key);
+                else if (p.Key is Component) DestroyNow((Component)p.Key);
+                else p.Key.destroyed = true;
             }
         }
 
