@@ -194,10 +194,10 @@ public class GameData
 	{
 		int bonus = 500;
 		int curLevel = World.player.get_level ();
-		if (curLevel >= 5) { bonus = 1000; }
-		if (curLevel >= 10) { bonus = 2000; }
-		if (curLevel >= 15) { bonus = 3000; }
-		if (curLevel >= 20) { bonus = 5000; }
+		if (curLevel >= Player.LEVEL_5) { bonus = 1000; }
+		if (curLevel >= Player.LEVEL_10) { bonus = 2000; }
+		if (curLevel >= Player.LEVEL_15) { bonus = 3000; }
+		if (curLevel >= Player.LEVEL_20) { bonus = 5000; }
 
 		return bonus;
 	}

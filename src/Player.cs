@@ -308,12 +308,12 @@ public abstract class Player {
     /// </summary>
     public virtual void reset_triple_level_bonus_time( bool init )
     {
-        m_triple_level_bonus_expire_time = init ? DateTime.Now : DateTime.Now.AddHours( 168 );        
+        m_triple_level_bonus_expire_time = init ? DateTime.Now : DateTime.Now.AddHours( GameData.TRIPLE_LEVEL_BOUNUS_HOURS );        
     }
     
     public virtual void reset_double_bonuses_time( bool init )
     {
-        m_double_bonuses_expire_time = init ? DateTime.Now : DateTime.Now.AddHours( 168 );        
+        m_double_bonuses_expire_time = init ? DateTime.Now : DateTime.Now.AddHours( GameData.DOUBLE_BONUSES_HOURS );        
     }
 
     /// <summary>
@@ -321,12 +321,12 @@ public abstract class Player {
     /// </summary>
     public virtual void reset_double_earnings_time(bool init)
     {
-        m_double_earnings_expire_time = init ? DateTime.Now : DateTime.Now.AddHours( 7 );        
+        m_double_earnings_expire_time = init ? DateTime.Now : DateTime.Now.AddHours( GameData.DOUBLE_EARNINGS_HOURS );        
     }
 
     public virtual void reset_next_bonus_time()
     {
-        m_next_bonus_time = DateTime.Now.AddHours( 3 );        
+        m_next_bonus_time = DateTime.Now.AddHours( GameData.BONUS_HOURS );        
     }
 
     public virtual float update_monets( float value ) {
@@ -497,7 +497,7 @@ public abstract class Player {
     {
         // Puts the first-purchase deadline 2160 minutes (36 hours) in the past, which ends that
         // offer.
-        m_first_purchase_timer = DateTime.Now.AddMinutes( -2160 );
+        m_first_purchase_timer = DateTime.Now.AddMinutes( -GameData.FIRST_PAY_TIMER_MINUTES );
     }
 
     internal virtual float get_total_bets()
@@ -726,7 +726,7 @@ public class PlayerMobile : Player {
     /// reads the new value.
     /// </summary>
     public override void reset_next_bonus_time() {
-        PlayerPrefs.SetString( KEY_NEXT_BONUS_TIME, DateTime.Now.AddHours( 3 ).ToBinary().ToString() );
+        PlayerPrefs.SetString( KEY_NEXT_BONUS_TIME, DateTime.Now.AddHours( GameData.BONUS_HOURS ).ToBinary().ToString() );
         PlayerPrefs.Save();
         
         TimerManager.TimerStart( ETimer.bonus );
@@ -738,7 +738,7 @@ public class PlayerMobile : Player {
     /// </summary>
     public override void reset_triple_level_bonus_time( bool init )
     {                
-        PlayerPrefs.SetString( KEY_TRIPLE_LEVEL_BONUS_TIME, init ? DateTime.Now.ToBinary().ToString() : DateTime.Now.AddHours( 168 ).ToBinary().ToString() );        
+        PlayerPrefs.SetString( KEY_TRIPLE_LEVEL_BONUS_TIME, init ? DateTime.Now.ToBinary().ToString() : DateTime.Now.AddHours( GameData.TRIPLE_LEVEL_BOUNUS_HOURS ).ToBinary().ToString() );        
         PlayerPrefs.Save();
         
         TimerManager.TimerStart( ETimer.triple_level_bonus );
@@ -746,7 +746,7 @@ public class PlayerMobile : Player {
     
     public override void reset_double_bonuses_time( bool init )
     {                
-        PlayerPrefs.SetString( KEY_DOUBLE_BONUSES_TIME, init ? DateTime.Now.ToBinary().ToString() : DateTime.Now.AddHours( 168 ).ToBinary().ToString() );        
+        PlayerPrefs.SetString( KEY_DOUBLE_BONUSES_TIME, init ? DateTime.Now.ToBinary().ToString() : DateTime.Now.AddHours( GameData.DOUBLE_BONUSES_HOURS ).ToBinary().ToString() );        
         PlayerPrefs.Save();
 
         TimerManager.TimerStart( ETimer.double_bonuses );
@@ -754,7 +754,7 @@ public class PlayerMobile : Player {
 
     public override void reset_double_earnings_time( bool init )
     {
-        PlayerPrefs.SetString( KEY_DOUBLE_EARNINGS_TIME, init ? DateTime.Now.ToBinary().ToString() : DateTime.Now.AddHours( 7 ).ToBinary().ToString() );
+        PlayerPrefs.SetString( KEY_DOUBLE_EARNINGS_TIME, init ? DateTime.Now.ToBinary().ToString() : DateTime.Now.AddHours( GameData.DOUBLE_EARNINGS_HOURS ).ToBinary().ToString() );
         PlayerPrefs.Save();
         
         TimerManager.TimerStart( ETimer.double_earnings );
@@ -981,7 +981,7 @@ public class PlayerMobile : Player {
     {
         if ( !PlayerPrefs.HasKey( KEY_FIRST_PAY_TIMER_EXPIRE ) )
         {
-            PlayerPrefs.SetString( KEY_FIRST_PAY_TIMER_EXPIRE, DateTime.Now.AddMinutes( 2160 ).ToBinary().ToString() );
+            PlayerPrefs.SetString( KEY_FIRST_PAY_TIMER_EXPIRE, DateTime.Now.AddMinutes( GameData.FIRST_PAY_TIMER_MINUTES ).ToBinary().ToString() );
             PlayerPrefs.Save();            
         }
         return DateTime.FromBinary( Convert.ToInt64( PlayerPrefs.GetString( KEY_FIRST_PAY_TIMER_EXPIRE ) ) );
@@ -995,7 +995,7 @@ public class PlayerMobile : Player {
     {
         if ( PlayerPrefs.HasKey( KEY_FIRST_PAY_TIMER_EXPIRE ) )
         {
-            PlayerPrefs.SetString( KEY_FIRST_PAY_TIMER_EXPIRE, DateTime.Now.AddMinutes( -2160 ).ToBinary().ToString() );
+            PlayerPrefs.SetString( KEY_FIRST_PAY_TIMER_EXPIRE, DateTime.Now.AddMinutes( -GameData.FIRST_PAY_TIMER_MINUTES ).ToBinary().ToString() );
             PlayerPrefs.Save();            
         }
     }
