@@ -63,7 +63,7 @@ public class BuyWindowManager : MonoBehaviour
 		int num = 0;
 		foreach (KeyValuePair<string, Price> pair in prices)
 		{
-			GameObject go = (GameObject)Instantiate(blankLine.gameObject);
+			GameObject go = Instantiate(blankLine.gameObject);
 			go.SetActive(true);
 			go.transform.parent = gridCosts.transform;
 			go.transform.localScale = Vector3.one;
@@ -90,7 +90,7 @@ public class BuyWindowManager : MonoBehaviour
 		int num = 0;
 		foreach (KeyValuePair<string, Price> pair in prices)
 		{
-			GameObject go = (GameObject)Instantiate(blankLine.gameObject);
+			GameObject go = Instantiate(blankLine.gameObject);
 			go.SetActive(true);
 			go.transform.parent = gridCosts.transform;
 			go.transform.localScale = Vector3.one;

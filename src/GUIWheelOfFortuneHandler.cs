@@ -102,9 +102,6 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
         instance            = this;
         wheelIsStarted      = false;
         IsActive            = true;
-
-        WheelOfFortuneData w = new WheelOfFortuneData();
-        
     }
 
     void OnDestroy()
@@ -147,7 +144,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
 
         // SetValue and OnRotationFinish are reached by name through the tween, so renaming them
         // breaks the spin silently.
-        TweenValue tv      = TweenValue.Begin(this.gameObject, 3, (float)(end));
+        TweenValue tv      = TweenValue.Begin(this.gameObject, 3, end);
         tv.duration = 3f;
         tv.from = currentAngle;
         tv.method = UITweener.Method.EaseOut;
@@ -193,10 +190,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
     /// </summary>
     void WheelResult()
     {
-        Dictionary<string, object> res  = new Dictionary<string, object>();
-        int b = (int)GetWinByChance(Random.Range(0, 100));
-        res.Add("key", b);
-        rez = (WheelWin)b;
+        rez = GetWinByChance(Random.Range(0, 100));
     }
 
      void OnGetWheelResult(object sender, EventArgs e)
@@ -243,13 +237,6 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
     [System.Reflection.ObfuscationAttribute(Exclude = true)]
     void ShowResult()
     {
-        bool b = true;
-            
-        if (result.ContainsKey("result") && result["result"] is bool)
-        {
-            b = (bool)result["result"];
-        }
-        
         #region DEBUG result
         if (Utils.debug)
         {

@@ -109,7 +109,7 @@ public class GameData
 	/// </summary>
 	public static float max_bet (int level)
 	{
-		return 5 * level * 1.0f;
+		return 5 * level;
 	}
 
 	public static float levelup_bonus(int level)
@@ -125,7 +125,7 @@ public class GameData
 
 	public static float revard_for_levelup(int level)
 	{
-		return 5 * 50 * level * 1f;
+		return 5 * 50 * level;
 	}
 	
 	public static float experience_for_levelup(int level)
@@ -157,7 +157,7 @@ public class GameData
 		// num is clamped to the last step: step 3 at level 4 is 4 times min_bet, 4.
 		if (num > (m_bet_steps.Length-1))
 			num = m_bet_steps.Length-1;
-		return min_bet(level) * m_bet_steps[num] * 1.0f;
+		return min_bet(level) * m_bet_steps[num];
 	}
 
 	public static float next_bet (float bet, int level)
@@ -170,7 +170,7 @@ public class GameData
 			index = 0;	
 		if (index == -1)
 			return max_bet(level);
-		return min_bet(level) * m_bet_steps[index + 1] * 1.0f;
+		return min_bet(level) * m_bet_steps[index + 1];
 	}
 
 	public static float previous_bet (float bet, int level)
@@ -183,7 +183,7 @@ public class GameData
 			index = 0;
 		if (index == 0)
 			return max_bet(level);	
-		return min_bet(level) * m_bet_steps[index - 1] * 1.0f;
+		return min_bet(level) * m_bet_steps[index - 1];
 	}
 	
 	/// <summary>

@@ -104,10 +104,8 @@ public class OpenIABSlots : MonoBehaviour
     void Start()
 	{
 		//set platform store and pk
-		string market = string.Empty;
-
         pk = GameConfData.Instance.m_Public_key;
-		market = OpenIAB_Android.STORE_GOOGLE;
+		string market = OpenIAB_Android.STORE_GOOGLE;
 
 		// Each price key becomes a Google Play SKU of the same name, since prefix is empty.
 		foreach(var price in GameConfData.Instance.m_priceManager.price)

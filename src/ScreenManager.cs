@@ -13,7 +13,7 @@ public class ScreenManager
         if (current_screen != null)
             Object.Destroy(current_screen);
 
-        GameObject obj = (GameObject)Object.Instantiate(prefab);
+        GameObject obj = Object.Instantiate(prefab);
         obj.name = screen.ToString();
         obj.transform.parent = GameObject.Find("Screens").transform;
         obj.transform.localPosition = Vector3.zero;

@@ -109,12 +109,11 @@ public class UISlotController : MonoBehaviour
         // The reset and the auto mode read above still run when a spin is already underway.
         if (isPlaying) return;
 
-        float spin_pot = 0;
         bool is_free = m_player.get_free_spins_count() > 0;
 
         // The total stake is bet per line times the number of lines. Example: 0.5 times 20 gives
         // 10.
-        spin_pot = m_player.get_last_bet() * m_player.get_last_bet_lines();
+        float spin_pot = m_player.get_last_bet() * m_player.get_last_bet_lines();
 
         if (spin_pot > m_player.get_monets() && !is_free)
         {

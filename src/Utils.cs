@@ -101,9 +101,7 @@ public class Utils
     /// </param>
     internal static string GetPath(string resource_name)
     {
-        string path = string.Empty;
-
-        path = Application.streamingAssetsPath;
+        string path = Application.streamingAssetsPath;
 
         // For example "lobby" becomes the streaming assets path plus "/lobby.u3d".
         return path + "/" + resource_name + ".u3d";

@@ -49,7 +49,7 @@ public class WindowData
         try
         {
             GameObject prefab = ResourcesManager.instance.LoadPrefab(window_name.ToString());
-            GameObject obj = (GameObject)GameObject.Instantiate(prefab);
+            GameObject obj = GameObject.Instantiate(prefab);
             obj.tag = "Window";
             // The window is parented under the scene object named "Anchor"; without it this throws
             // and the catch hides it.

@@ -234,7 +234,7 @@ public class Window_BuyCoins : WindowBase
 
         foreach (KeyValuePair<string, Price> kvp in priceList)
         {
-            GameObject Line = GameObject.Instantiate(blankLine.gameObject) as GameObject;
+            GameObject Line = GameObject.Instantiate(blankLine.gameObject);
             Line.SetActive(true);
             Line.transform.parent = gridCosts.transform;
             Line.transform.localScale = Vector3.one;
@@ -269,7 +269,7 @@ public class Window_BuyCoins : WindowBase
         int n = 0;
         foreach (KeyValuePair<string, Price> kvp in priceList)
         {
-            GameObject Line = GameObject.Instantiate(blankLine.gameObject) as GameObject;
+            GameObject Line = GameObject.Instantiate(blankLine.gameObject);
             Line.SetActive(true);
             Line.transform.parent = gridCosts.transform;
             Line.transform.localScale = Vector3.one;

@@ -88,7 +88,7 @@ public class Window_BuyGems : WindowBase
 		
 		foreach(KeyValuePair<string,Price> kvp in priceList)
 		{
-			GameObject Line = GameObject.Instantiate( blankLine.gameObject ) as GameObject;
+			GameObject Line = GameObject.Instantiate( blankLine.gameObject );
 			Line.SetActive( true );
 			Line.transform.parent = gridCosts.transform;
 			Line.transform.localScale = Vector3.one;
@@ -122,7 +122,7 @@ public class Window_BuyGems : WindowBase
         int n = 0;
         foreach (KeyValuePair<string, Price> kvp in priceList)
         {
-            GameObject Line = GameObject.Instantiate(blankLine.gameObject) as GameObject;
+            GameObject Line = GameObject.Instantiate(blankLine.gameObject);
             Line.SetActive(true);
             Line.transform.parent = gridCosts.transform;
             Line.transform.localScale = Vector3.one;

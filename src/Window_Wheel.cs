@@ -116,7 +116,7 @@ public class Window_Wheel : WindowBase
         // tween lasts 1 s per 360 degrees.
         int addAngle = 2880 + getAngleWithChance(startAngle);
 
-        float time = (addAngle / 360.0f) * 1.0f;
+        float time = addAngle / 360.0f;
 
         TweenValue tween = TweenValue.Begin(gameObject, time, startAngle + addAngle);
         tween.method = UITweener.Method.EaseOut;

@@ -93,8 +93,7 @@ public class World : MonoBehaviour
 
     void InitLandscapeSupport()
     {
-        bool isLandscapeReverseRotationAllowed = false;
-        isLandscapeReverseRotationAllowed = AndroidRotationLockUtil.AllowAutorotation();
+        bool isLandscapeReverseRotationAllowed = AndroidRotationLockUtil.AllowAutorotation();
 
         Screen.autorotateToPortrait = false;
         Screen.autorotateToPortraitUpsideDown = false;
