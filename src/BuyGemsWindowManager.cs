@@ -69,7 +69,7 @@ public class BuyGemsWindowManager : MonoBehaviour
 		}
 		
 		Dictionary<string, Price> prices = GameConfData.Instance.m_priceManager.GetPriceByType(Price.EPriceType.gems);
-		int num = 0;
+		int index = 0;
 		foreach (KeyValuePair<string, Price> pair in prices)
 		{
 			GameObject go = Instantiate(blankLine.gameObject);
@@ -79,10 +79,10 @@ public class BuyGemsWindowManager : MonoBehaviour
 			go.transform.localPosition = Vector3.zero;			
 			// Names count down from price_20 with two digits, so name order reverses dictionary
 			// order; past 20 packs the number turns negative and the order breaks.
-			go.name = "price_" + (20-num).ToString().PadLeft(2, '0');
+			go.name = "price_" + (20-index).ToString().PadLeft(2, '0');
 			BuyGemsWindowLine line = go.GetComponent<BuyGemsWindowLine>();
 			line.Init(pair.Value, pair.Key);
-			num++;
+			index++;
 		}
 		// The grid lays rows out on its next update, after all rows have been added.
 		gridCosts.repositionNow = true;
@@ -102,7 +102,7 @@ public class BuyGemsWindowManager : MonoBehaviour
 		}
 		
 		Dictionary<string, Price> prices = GameConfData.Instance.m_priceManager.GetPriceByType(Price.EPriceType.gems);
-		int num = 0;
+		int index = 0;
 		foreach (KeyValuePair<string, Price> pair in prices)
 		{
 			GameObject go = Instantiate(blankLine.gameObject);
@@ -110,10 +110,10 @@ public class BuyGemsWindowManager : MonoBehaviour
 			go.transform.parent = gridCosts.transform;
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = Vector3.zero;			
-			go.name = "price_" + (20-num).ToString().PadLeft(2, '0');
+			go.name = "price_" + (20-index).ToString().PadLeft(2, '0');
 			BuyGemsWindowLine line = go.GetComponent<BuyGemsWindowLine>();
 			line.Init_WP8(pair.Value, pair.Key);
-			num++;
+			index++;
 		}
 		gridCosts.repositionNow = true;
 	}

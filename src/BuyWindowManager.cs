@@ -60,7 +60,7 @@ public class BuyWindowManager : MonoBehaviour
 		}
 		
 		Dictionary<string, Price> prices = GameConfData.Instance.m_priceManager.GetPriceByType(Price.EPriceType.coins);
-		int num = 0;
+		int index = 0;
 		foreach (KeyValuePair<string, Price> pair in prices)
 		{
 			GameObject go = Instantiate(blankLine.gameObject);
@@ -69,10 +69,10 @@ public class BuyWindowManager : MonoBehaviour
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = Vector3.zero;			
 			// Names run from price_20 down, with a two-digit pad so they sort correctly as text.
-			go.name = "price_" + (20-num).ToString().PadLeft(2, '0');
+			go.name = "price_" + (20-index).ToString().PadLeft(2, '0');
 			BuyWindowLine line = go.GetComponent<BuyWindowLine>();
 			line.Init(pair.Value, pair.Key);
-			num++;
+			index++;
 		}
 		gridCosts.repositionNow = true;
 	}
@@ -87,7 +87,7 @@ public class BuyWindowManager : MonoBehaviour
 		}
 		
 		Dictionary<string, Price> prices = GameConfData.Instance.m_priceManager.GetPriceByType(Price.EPriceType.coins);
-		int num = 0;
+		int index = 0;
 		foreach (KeyValuePair<string, Price> pair in prices)
 		{
 			GameObject go = Instantiate(blankLine.gameObject);
@@ -95,10 +95,10 @@ public class BuyWindowManager : MonoBehaviour
 			go.transform.parent = gridCosts.transform;
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = Vector3.zero;			
-			go.name = "price_" + (20-num).ToString().PadLeft(2, '0');
+			go.name = "price_" + (20-index).ToString().PadLeft(2, '0');
 			BuyWindowLine line = go.GetComponent<BuyWindowLine>();
 			line.Init_WP8(pair.Value, pair.Key);
-			num++;
+			index++;
 		}
 		gridCosts.repositionNow = true;
 	}

@@ -247,7 +247,7 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
         Dictionary<string, string> d  = new Dictionary<string, string>();
         // Throws if rez has no entry in win_dic, so every WheelWin value that can be picked must
         // be added in Start.
-        int     num = win_dic[rez];
+        int     amount = win_dic[rez];
 
         if (!isReplay)
         {
@@ -258,48 +258,48 @@ public class GUIWheelOfFortuneHandler : MonoBehaviour
         {
             case WheelWin.bonus:
                 d.Add("anim", "bonus");
-                World.player.update_extra_bonus_count(num);
-                d.Add("text", "+ " + num);
+                World.player.update_extra_bonus_count(amount);
+                d.Add("text", "+ " + amount);
                 break;
             case WheelWin.crystals:
                 d.Add("texture", "wheel_crystal");
-                d.Add("text", "+ " + num);
-                World.player.update_crystals_count(num);
+                d.Add("text", "+ " + amount);
+                World.player.update_crystals_count(amount);
                 break;
             case WheelWin.magic_box:
                 d.Add("texture", "wheel_gift");
-                d.Add("text", WheelWinManager.GetWinText(num.ToString(), m_ext_win));
+                d.Add("text", WheelWinManager.GetWinText(amount.ToString(), m_ext_win));
                 switch (m_ext_win)
                 {
                     // A discount is recorded as a purchase bonus. OnClose stores it again when the
                     // win window closes with true.
                     case WheelWinExt.discount:
-                        wheel_purchase_bonus = num;
-                        World.player.set_wheel_purchase_bonus(num);
+                        wheel_purchase_bonus = amount;
+                        World.player.set_wheel_purchase_bonus(amount);
                         break;
 
                     case WheelWinExt.extra_pack:
                         // An extra pack adds the same count to scatter, bonus and wild.
-                        World.player.update_extra_scatter_count(num);
-                        World.player.update_extra_bonus_count(num);
-                        World.player.update_extra_wild_count(num);
+                        World.player.update_extra_scatter_count(amount);
+                        World.player.update_extra_bonus_count(amount);
+                        World.player.update_extra_wild_count(amount);
                         break;
                 }
                 break;
             case WheelWin.scatter:
                 d.Add("anim", "scatter");
-                d.Add("text", "+ " + num);    
-                World.player.update_extra_scatter_count(num);
+                d.Add("text", "+ " + amount);    
+                World.player.update_extra_scatter_count(amount);
                 break;
             case WheelWin.treasury:
                 d.Add("texture", "wheel_gold");
-                d.Add("text", "+ " + num + " " + Localization.Get("lbl_coins"));
-                World.player.update_monets(num);
+                d.Add("text", "+ " + amount + " " + Localization.Get("lbl_coins"));
+                World.player.update_monets(amount);
                 break;
             case WheelWin.wild:
                 d.Add("anim", "wild");
-                d.Add("text", "+ " + num);
-                World.player.update_extra_wild_count(num);
+                d.Add("text", "+ " + amount);
+                World.player.update_extra_wild_count(amount);
                 break;
         }
         

@@ -164,8 +164,8 @@ public class GameData
 	{
 		// A bet that is not on a step gives index -1 and jumps to max_bet; the top step or any bet
 		// at max wraps to the second step because index 0 is reused.
-		int num = Mathf.RoundToInt(bet / min_bet(level));
-		int index = System.Array.IndexOf(m_bet_steps, num);
+		int step = Mathf.RoundToInt(bet / min_bet(level));
+		int index = System.Array.IndexOf(m_bet_steps, step);
 		if (index == m_bet_steps.Length-1 || bet >= max_bet(level))
 			index = 0;	
 		if (index == -1)
@@ -175,8 +175,8 @@ public class GameData
 
 	public static float previous_bet (float bet, int level)
 	{
-		int num = Mathf.RoundToInt(bet / min_bet(level));
-		int index = System.Array.IndexOf(m_bet_steps, num);
+		int step = Mathf.RoundToInt(bet / min_bet(level));
+		int index = System.Array.IndexOf(m_bet_steps, step);
 		// An unknown bet or one at the minimum returns max_bet, so stepping down from the bottom
 		// wraps around to the top.
 		if (index == -1 || bet <= min_bet(level))

@@ -277,7 +277,7 @@ public class WindowManager
 
     }
 
-    /// нажатие кнопки of Back
+    /// нажатие кнопки Back
     public static void press_back()
     {
         // Back goes only to the current queued window; with none, it is ignored.

@@ -85,7 +85,7 @@ public class Window_FreeSpinAnimation : WindowBase
             return;
 
         Vector3 startPos = transform.InverseTransformPoint(sprite.transform.position);
-        Vector3 finishPos = GetFinishPosition1(index, total);
+        Vector3 finishPos = GetFinishPosition(index, total);
 
         GameObject clone = NGUITools.AddChild(gameObject, sprite.gameObject);
         // The clone is set one unit back in z from the source symbol, then moves to its place in
@@ -160,7 +160,7 @@ public class Window_FreeSpinAnimation : WindowBase
         }
     }
 
-    Vector3 GetFinishPosition1(int index, int total)
+    Vector3 GetFinishPosition(int index, int total)
     {
         float size = 170f;
         // Centres total slots that are 170 wide, e.g. total 3 gives x = -170, 0, 170.

@@ -109,23 +109,23 @@ public class World : MonoBehaviour
         // Checks by name so returning to this scene creates no second persistent copy.
         if (GameObject.Find("OpenIAB") == null)
         {
-            GameObject obj = new GameObject("OpenIAB");
-            obj.AddComponent<OpenIABSlots>();
-            DontDestroyOnLoad(obj);
+            GameObject openIAB = new GameObject("OpenIAB");
+            openIAB.AddComponent<OpenIABSlots>();
+            DontDestroyOnLoad(openIAB);
         }
 
         if (GameObject.Find("OpenIABEventManager") == null)
         {
-            GameObject obj2 = new GameObject("OpenIABEventManager");
-            obj2.AddComponent<OpenIABEventManager>();
-            DontDestroyOnLoad(obj2);
+            GameObject eventManager = new GameObject("OpenIABEventManager");
+            eventManager.AddComponent<OpenIABEventManager>();
+            DontDestroyOnLoad(eventManager);
         }
 
         if (GameObject.Find("AdsManager") == null)
         {
-            GameObject obj3 = new GameObject("AdsManager");
-            obj3.AddComponent<AdsManager>();
-            DontDestroyOnLoad(obj3);
+            GameObject adsManager = new GameObject("AdsManager");
+            adsManager.AddComponent<AdsManager>();
+            DontDestroyOnLoad(adsManager);
         }
 
         Localization.Load(languageText);

@@ -13,12 +13,12 @@ public class WheelOfFortuneResult {
 /// </summary>
 public class WheelOfFortuneData
 {
-	internal string w1 = WheelWin.scatter.ToString();
-	internal string w2 = WheelWin.treasury.ToString();
-    internal string w3 = WheelWin.bonus.ToString();
-	internal string w4 = WheelWin.crystals.ToString();
-	internal string w5 = WheelWin.wild.ToString();
-	internal string w6 = WheelWin.magic_box.ToString();
+	internal string scatter = WheelWin.scatter.ToString();
+	internal string treasury = WheelWin.treasury.ToString();
+    internal string bonus = WheelWin.bonus.ToString();
+	internal string crystals = WheelWin.crystals.ToString();
+	internal string wild = WheelWin.wild.ToString();
+	internal string magic_box = WheelWin.magic_box.ToString();
 
 }
 #region Model: FortuneButton
@@ -44,10 +44,10 @@ public class WheelOfFortuneButton : MonoBehaviour
 
             if (value)
             {
-                TweenScale act0 = TweenScale.Begin(gameObject, 0.8f, transform.localScale * 1.05f);
+                TweenScale pulse = TweenScale.Begin(gameObject, 0.8f, transform.localScale * 1.05f);
                 
-                act0.from       = transform.localScale;    
-                act0.style      = UITweener.Style.PingPong;
+                pulse.from       = transform.localScale;    
+                pulse.style      = UITweener.Style.PingPong;
             }
             else
             {
